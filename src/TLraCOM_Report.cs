@@ -12,7 +12,7 @@ namespace AnalysisServerCOM_IMP
   // ReSharper disable UnusedMember.Global
   #endregion
   [TUnitName(@"AnalysisServerCOM_IMP")]
-  public class TLraCOM_Report : AnalysisServerCOM_TLB.ILra_Report, IDisposable
+  public partial class TLraCOM_Report : AnalysisServerCOM_TLB.ILra_Report, IDisposable
   {
     internal PCLoggerFactory.TPCLoggerSingleton m_pLogger;
     protected internal LRView.TLra_TabView m_TabView;
@@ -1537,7 +1537,7 @@ namespace AnalysisServerCOM_IMP
 
     public TLraCOM_Report()
     {
-      m_pLogger = PCLoggerFactory.TPCLoggerSingleton.GetInstance(PCLoggerFactory.TPCLoggerSingleton.__n731815f4e501484fa5d20a79.__nb235c1e93c71e7796b98d39c, "AnalysisServerCOM");
+      m_pLogger = PCLoggerFactory.TPCLoggerSingleton.GetInstance(PCLoggerFactory.TPCLoggerSingleton.TPCLoggerEntity.entSDK, "AnalysisServerCOM");
       m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.Create has entered.", "", -1);
       m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.Create has finished.", "", -1);
     }

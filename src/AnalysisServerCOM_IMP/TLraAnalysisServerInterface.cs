@@ -15,7 +15,7 @@ namespace AnalysisServerCOM_IMP
 	using Workarounds = Workarounds.Units.Workarounds;
 
 	[Borland.Delphi.TUnitName("AnalysisServerCOM_IMP")]
-	public class TLra_AnalysisServerCOMInterface : ILra_AnalysisServerCOMInterface, IDisposable
+	public partial class TLra_AnalysisServerCOMInterface : ILra_AnalysisServerCOMInterface, IDisposable
 	{
 		public void ClearInternalStructures()
 		{
@@ -1243,6 +1243,28 @@ namespace AnalysisServerCOM_IMP
 		void ILra_AnalysisServerCOMInterface.UpdateHtmlReportSummary(string HtmlReportFile, string KeyName, string KeyValue, out object RetVal)
 		{
 			this.UpdateHtmlReportSummary(HtmlReportFile, KeyName, KeyValue, out RetVal);
+		}
+
+		// The template is a path, or a file name in the dat folder; the report goes into the session folder.
+		protected internal void CreateRichReports(string aTemplateName)
+		{
+			try
+			{
+				m_pLogger.Log(RCW_PCLogger.LogLevel.LOG_DEBUGINFO, "TLra_AnalysisServerCOMInterface.CreateRichReports has entered. Template is " + aTemplateName, "", -1);
+				string TemplateFile = SysUtils.FileExists(aTemplateName) ? aTemplateName : Lra_Functions.GetDatDirectoryPath() + aTemplateName;
+				m_ReportGenerator.GenerateReport(TemplateFile, m_WorkSpacePath + "\\" + SysUtils.ChangeFileExt(SysUtils.ExtractFileName(TemplateFile), ".html"));
+				m_pLogger.Log(RCW_PCLogger.LogLevel.LOG_DEBUGINFO, "TLra_AnalysisServerCOMInterface.CreateRichReports has finished.", "", -1);
+			}
+			catch (Exception E)
+			{
+				m_pLogger.Log(RCW_PCLogger.LogLevel.LOG_ERROR, "TLra_AnalysisServerCOMInterface.CreateRichReports cannot be performed. Error description is " + E.Message, "", -1);
+				throw;
+			}
+		}
+
+		void ILra_AnalysisServerCOMInterface.CreateRichReports(string aTemplateName)
+		{
+			this.CreateRichReports(aTemplateName);
 		}
     }
 }

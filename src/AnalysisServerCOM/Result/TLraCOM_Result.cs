@@ -105,6 +105,30 @@ namespace AnalysisServerCOM_IMP
 			return GetSLAResult(fromTime, toTime);
 		}
 
+		protected internal SLASupervisorInf.TSLaSupervisorAbstract GetSlaSupervisor()
+		{
+			return m_Result.SLASupervisor;
+		}
+		SLASupervisorInf.TSLaSupervisorAbstract ILra_Result.GetSlaSupervisor()
+		{
+			return GetSlaSupervisor();
+		}
+
+		protected internal void UpdateSlaSupervisor()
+		{
+			AnalysisServerCOM_IMP.Units.AnalysisServerCOM_IMP.LogCallbackFunc(@"TLraCOM_Result.UpdateSlaSupervisor entered");
+			var resultMgr = m_Result.Father as LraResult.TLra_ResultMgr;
+			m_Result.SLAConfigString = System.IO.File.ReadAllText(resultMgr.DirsCollection.GetDirPath("SLARules" + Borland.Vcl.Units.SysUtils.IntToStr(m_Result.ResIdInDB)) + "SLAConfiguration.xml");
+			var supervisor = m_Result.SLASupervisor as SLASupervisor.TSLASupervisor;
+			supervisor.SetRulesData();
+			supervisor.CalculateSLAs();
+			AnalysisServerCOM_IMP.Units.AnalysisServerCOM_IMP.LogCallbackFunc(@"TLraCOM_Result.UpdateSlaSupervisor exited and recalculated the SLAs");
+		}
+		void ILra_Result.UpdateSlaSupervisor()
+		{
+			UpdateSlaSupervisor();
+		}
+
 		[return: Borland.Vcl.HRESULT()]
 		protected internal int GetScenarioTime(out int StratTime, out int EndTime)
 		{

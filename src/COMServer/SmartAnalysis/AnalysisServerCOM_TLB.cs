@@ -88,7 +88,7 @@ namespace AnalysisServerCOM_TLB
 		int GetDatabase();
 		void Load([In] string ResultPath);
 		string GetResultName();
-		Object GetResultObject();
+		LraResult.TLra_Result GetResultObject();
 		int GetSLAResult(double fromTime, double toTime);
 		[return : HRESULT]
 		int GetScenarioTime(out int StratTime, out int EndTime);
@@ -128,7 +128,7 @@ namespace AnalysisServerCOM_TLB
 		int SetGranularity(int NewGran, int TimeScale);
 		[return : HRESULT]
 		int GetStartEndTime(out int startT, out int endT);
-		Object GetReportObject();
+		LRView.TLra_TabView GetReportObject();
 		int GetReportID();
 		string GetCustomData();
 		void SetCustomData([In] string CustomData);

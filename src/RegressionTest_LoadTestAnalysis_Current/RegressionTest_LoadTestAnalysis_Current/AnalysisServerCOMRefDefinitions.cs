@@ -187,7 +187,7 @@ namespace AnalysisServerCOM_IMP.Units {
         }
         
         public static void LogCallbackFunc(System.String LogMsg) {
-            var result_PCLogger = PCLoggerFactory.TPCLoggerSingleton.GetInstance(PCLoggerFactory.TPCLoggerSingleton.__n731815f4e501484fa5d20a79.__nb235c1e93c71e7796b98d39c, @PCLOGGER_FOLDER_NAME);
+            var result_PCLogger = PCLoggerFactory.TPCLoggerSingleton.GetInstance(PCLoggerFactory.TPCLoggerSingleton.TPCLoggerEntity.entSDK, @PCLOGGER_FOLDER_NAME);
             if(result_PCLogger != null)
                 result_PCLogger.Log(RCW_PCLogger.LogLevel.CONST_Info, LogMsg, "", -1);
         }
@@ -221,12 +221,13 @@ namespace AnalysisServerCOM_IMP {
     public partial class TLra_AnalysisServerCOMInterface : AnalysisServerCOM_TLB.ILra_AnalysisServerCOMInterface, IDisposable {
         [System.Runtime.InteropServices.ComVisible(false)]
         [System.CLSCompliant(false)]
-        public partial class a : Borland.Delphi.__na21253d601aa31a4612b438b {
+        public partial class a : Borland.Delphi.TClass {
 			
             public a() {
                 FInstanceTypeHandle = typeof(TLra_AnalysisServerCOMInterface).TypeHandle;
             }
             
+			public static a m;
 			static a() {
 				m = new a();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(
@@ -247,12 +248,13 @@ namespace AnalysisServerCOM_IMP {
     public partial class TLraCOM_ReportManager : AnalysisServerCOM_TLB.ILra_ReportManager, IDisposable {
         [System.Runtime.InteropServices.ComVisible(false)]
         [System.CLSCompliant(false)]
-        public partial class b : Borland.Delphi.__na21253d601aa31a4612b438b {
+        public partial class b : Borland.Delphi.TClass {
 			
             public b() {
                 FInstanceTypeHandle = typeof(TLraCOM_ReportManager).TypeHandle;
             }
             
+			public static b n;
 			static b() {
 				n = new b();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(
@@ -272,12 +274,13 @@ namespace AnalysisServerCOM_IMP {
     public partial class TLraCOM_Report : AnalysisServerCOM_TLB.ILra_Report, IDisposable {
         [System.Runtime.InteropServices.ComVisible(false)]
         [System.CLSCompliant(false)]
-        public partial class c : Borland.Delphi.__na21253d601aa31a4612b438b {
+        public partial class c : Borland.Delphi.TClass {
 			
             public c() {
                 FInstanceTypeHandle = typeof(TLraCOM_Report).TypeHandle;
             }
             
+			public static c o;
 			static c() {
 				o = new c();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(
@@ -297,12 +300,13 @@ namespace AnalysisServerCOM_IMP {
     public partial class TLra_Statistics : AnalysisServerCOM_TLB.ILra_Statistics, IDisposable {
         [System.Runtime.InteropServices.ComVisible(false)]
         [System.CLSCompliant(false)]
-        public partial class d : Borland.Delphi.__na21253d601aa31a4612b438b {
+        public partial class d : Borland.Delphi.TClass {
 			
             public d() {
                 FInstanceTypeHandle = typeof(TLra_Statistics).TypeHandle;
             }
             
+			public static d p;
 			static d() {
 				p = new d();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(
@@ -322,14 +326,15 @@ namespace AnalysisServerCOM_IMP {
     public partial class TLraCOM_ResultManager : AnalysisServerCOM_TLB.ILra_ResultManager, IDisposable {
         [System.Runtime.InteropServices.ComVisible(false)]
         [System.CLSCompliant(false)]
-        public partial class e : Borland.Delphi.__na21253d601aa31a4612b438b {
+        public partial class MetaClass : Borland.Delphi.TClass {
 			
-            public e() {
+            public MetaClass() {
                 FInstanceTypeHandle = typeof(TLraCOM_ResultManager).TypeHandle;
             }
             
-			static e() {
-				q = new e();
+			public static MetaClass q;
+			static MetaClass() {
+				q = new MetaClass();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(
 						typeof(TLraCOM_ResultManager).TypeHandle);
 			}
@@ -347,14 +352,15 @@ namespace AnalysisServerCOM_IMP {
     public partial class TLraCOM_Result : AnalysisServerCOM_TLB.ILra_Result, IDisposable {
         [System.Runtime.InteropServices.ComVisible(false)]
         [System.CLSCompliant(false)]
-        public partial class f : Borland.Delphi.__na21253d601aa31a4612b438b {
+        public partial class MetaClass : Borland.Delphi.TClass {
 			
-            public f() {
+            public MetaClass() {
                 FInstanceTypeHandle = typeof(TLraCOM_Result).TypeHandle;
             }
             
-			static f() {
-				r = new f();
+			public static MetaClass r;
+			static MetaClass() {
+				r = new MetaClass();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(
 						typeof(TLraCOM_Result).TypeHandle);			}
 

@@ -74,6 +74,45 @@ namespace AnalysisServerCOM_IMP
     {
       return this.CreateLra_Report(ResultObj, DefFileName);
     }
+
+    // Like CreateLra_Report, from the path of a graph def file (a saved graph) instead of a template name
+    [return:Borland.Delphi.IInterface()]
+    protected internal object CreateLra_ReportFromDefFile([In()] AnalysisServerCOM_TLB.ILra_Result ResultObj, [In()] string DefFileName)
+    {
+      object Result = null;
+      try
+      {
+        m_pLogger.Log(RCW_PCLogger.LogLevel.lgINFO, "TLraCOM_ReportManager.CreateLra_ReportFromDefFile has entered. Def file name is " + DefFileName, "", -1);
+        global::LraResult.TLra_Result[] ResultArr = new global::LraResult.TLra_Result[] { ResultObj.GetResultObject() };
+        global::LraChartForm.TLra_ChartForm ChartView;
+        try
+        {
+          ChartView = m_ChartViewFactory.CreateChartView(DefFileName, ResultArr, true) as global::LraChartForm.TLra_ChartForm;
+        }
+        catch (global::LRTypes.ELra_DataException E)
+        {
+          m_pLogger.Log(RCW_PCLogger.LogLevel.lgERROR, "TLraCOM_ReportManager.CreateLra_ReportFromDefFile exception: " + E.Message, "", -1);
+          return Result;
+        }
+        global::AnalysisServerCOM_IMP.TLraCOM_Report ReportObj = new global::AnalysisServerCOM_IMP.TLraCOM_Report();
+        ReportObj.SetChart(ChartView);
+        IncreaseLastReportID();
+        ReportObj.m_ID = m_LastReportID;
+        Result = GetLra_Report(m_Reports.Add(ReportObj));
+        m_pLogger.Log(RCW_PCLogger.LogLevel.lgINFO, "TLraCOM_ReportManager.CreateLra_ReportFromDefFile has finished.", "", -1);
+      }
+      catch (Exception E)
+      {
+        m_pLogger.Log(RCW_PCLogger.LogLevel.lgERROR, "TLraCOM_ReportManager.CreateLra_ReportFromDefFile cannot be performed. Error description is " + E.Message, "", -1);
+        throw;
+      }
+      return Result;
+    } // TLraCOM_ReportManager.CreateLra_ReportFromDefFile
+
+    object AnalysisServerCOM_TLB.ILra_ReportManager.CreateLra_ReportFromDefFile(AnalysisServerCOM_TLB.ILra_Result ResultObj, string DefFileName)
+    {
+      return this.CreateLra_ReportFromDefFile(ResultObj, DefFileName);
+    }
     
     [return:Borland.Delphi.IInterface()]
     protected internal object GetLra_Report(int index)

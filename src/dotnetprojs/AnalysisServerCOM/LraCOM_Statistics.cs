@@ -9,38 +9,17 @@ namespace AnalysisServerCOM_IMP
     using AnalysisServerCOM_TLB;
     using LraChart;
     using LraResult;
-    using LraLegend;
-    using LraSource;
     using LraChartData;
     using LRTypes;
-    using PCLogger;
     using PCLoggerFactory;
-    using LraChartParams;
     using LraConstants;
-    using LraChartAxis ;
-    using LraPointer;
-    using LraChartParamsContainer;
-    using LraAxisPropertiesParams;
-    using SortMethod;
-    using RulesProperties ;
-    using LRAAxisManager;
-    using InternalInterfaces;
-    using SlaResultsContainer;
-    using Interfaces;
     using SLARules;
     using SLARulesInf;
     using SLARulesResult;
-    using SLARulesResultV2;
-    using SLARulesCSVReport;
     using SLASupervisor;
-    using RangeMultiset;
     using SLAThresholds;
 
     using filterdata;
-    using Analx_EnumTypesConstants ;
-    using analx_enumconsts_math;
-    using analx_enumtypes;
-    using LraChart_Functions;
     using RCW_PCLogger;
         
     [Borland.Delphi.TUnitNameAttribute("AnalysisServerCOM_IMP")]
@@ -233,6 +212,7 @@ namespace AnalysisServerCOM_IMP
             }
             return null;
         }
+#if GET_MSRS_CORRELATED_VALUES_OLD
         [return: OleVariant()]
         public object GetMsrsCorrelatedValuesOld([System.Runtime.InteropServices.InAttribute()] string DefFileNameBase, [System.Runtime.InteropServices.InAttribute()] string DefFileNameTo, [OleVariant()]
         object MsrNames, [OleVariant()]
@@ -326,6 +306,7 @@ namespace AnalysisServerCOM_IMP
                 throw;
             }
         }
+#endif
         public TLra_Statistics(TLraCOM_ReportManager AReportManager)
         {
 
@@ -371,8 +352,8 @@ namespace AnalysisServerCOM_IMP
             TObjectHelper.Free(this);
         }
 
-        [return: TAliasType(typeof(Borland.Delphi.__na21253d601aa31a4612b438b))]
-        public Borland.Delphi.__na21253d601aa31a4612b438b ClassType()
+        [return: TAliasType(typeof(TClass))]
+        public TClass ClassType()
         {
             return TObjectHelper.ClassType(this);
         }
@@ -380,44 +361,44 @@ namespace AnalysisServerCOM_IMP
         [TMethod(4u)]
         public static string ClassName(d Self)
         {
-            return TObjectHelper.ClassName((Borland.Delphi.__na21253d601aa31a4612b438b)((object)Self));
+            return TObjectHelper.ClassName((TClass)((object)Self));
         }
 
         [TMethod(4u)]
         public static bool ClassNameIs(d Self, [System.Runtime.InteropServices.InAttribute()] string Name)
         {
-            return TObjectHelper.ClassNameIs((Borland.Delphi.__na21253d601aa31a4612b438b)((object)Self), Name);
+            return TObjectHelper.ClassNameIs((TClass)((object)Self), Name);
         }
 
         [TMethod(4u)]
-        [return: TAliasType(typeof(Borland.Delphi.__na21253d601aa31a4612b438b))]
-        public static Borland.Delphi.__na21253d601aa31a4612b438b ClassParent(d Self)
+        [return: TAliasType(typeof(TClass))]
+        public static TClass ClassParent(d Self)
         {
-            return TObjectHelper.ClassParent((Borland.Delphi.__na21253d601aa31a4612b438b)((object)Self));
+            return TObjectHelper.ClassParent((TClass)((object)Self));
         }
 
         [TMethod(4u)]
         public static System.Type ClassInfo(d Self)
         {
-            return TObjectHelper.ClassInfo((Borland.Delphi.__na21253d601aa31a4612b438b)((object)Self));
+            return TObjectHelper.ClassInfo((TClass)((object)Self));
         }
 
         [TMethod(4u)]
-        public static bool InheritsFrom(d Self, Borland.Delphi.__na21253d601aa31a4612b438b AClass)
+        public static bool InheritsFrom(d Self, TClass AClass)
         {
-            return TObjectHelper.InheritsFrom((Borland.Delphi.__na21253d601aa31a4612b438b)((object)Self), AClass);
+            return TObjectHelper.InheritsFrom((TClass)((object)Self), AClass);
         }
 
         [TMethod(4u)]
         public static System.Reflection.MemberInfo MethodAddress(d Self, [System.Runtime.InteropServices.InAttribute()] string AName)
         {
-            return TObjectHelper.MethodAddress((Borland.Delphi.__na21253d601aa31a4612b438b)((object)Self), AName);
+            return TObjectHelper.MethodAddress((TClass)((object)Self), AName);
         }
 
         [TMethod(4u)]
         public static string MethodName(d Self, System.Reflection.MemberInfo ACode)
         {
-            return TObjectHelper.MethodName((Borland.Delphi.__na21253d601aa31a4612b438b)((object)Self), ACode);
+            return TObjectHelper.MethodName((TClass)((object)Self), ACode);
         }
 
         public object FieldAddress([System.Runtime.InteropServices.InAttribute()] string AName)

@@ -1,0 +1,31 @@
+using System;
+
+namespace LRTypes
+{
+	// ctSingleGraph: a graph of one definition; the others are the kinds of merged graphs.
+	public enum TLra_ChartType { ctSingleGraph, ctCurrRTM, ctCurrTPS, ctRTM_SLA }
+
+	public struct TRangePair
+	{
+		public double min;
+		public double max;
+	}
+
+	public struct TRelatedContinuousDimensionValue
+	{
+		public TRangePair Value;
+	}
+
+	public enum TReturnCodes { rcgraphvalid, rcnodata }
+
+	// Thrown when a graph has no data to show.
+	public class ELra_DataException : Exception
+	{
+		public ELra_DataException(string AMessage) : base(AMessage) { }
+	}
+}
+
+namespace LRTypes.Units
+{
+	public sealed class LRTypes { }
+}

@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using RG_AnalysisInterfaces;
+
+namespace RG_TopTransacionsIP
+{
+	// The five transactions of the summary with the longest average response time.
+	public class TRG_TopTransactionsIP : TRG_AnalysisIP
+	{
+		public override string ProcessInstruction(string AReportDir) =>
+			Table((LraGlobals.Units.LraGlobals.GLra_SummaryDoc?.Transactions ?? new List<LraSummaryData.TTransactionSummary>()).OrderByDescending(T => T.Average).Take(5)
+				.Select(T => new[] { T.Name, T.Average.ToString("0.###", CultureInfo.InvariantCulture) }));
+	}
+}
+
+namespace RG_TopTransacionsIP.Units
+{
+	public sealed class RG_TopTransacionsIP { }
+}
