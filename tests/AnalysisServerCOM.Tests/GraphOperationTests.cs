@@ -1,0 +1,134 @@
+using System;
+using AnalysisServerCOM_TLB;
+using Xunit;
+
+namespace AnalysisServerCOM.Tests
+{
+	public class GraphOperationTests
+	{
+		private const int E_FAIL = unchecked((int)0x80004005);
+
+		[Fact]
+		public void NotesAndCustomDataAreKeptWithTheGraph()
+		{
+			using (TestSession S = new TestSession())
+			{
+				ILra_Report Report = S.CreateReport(S.NewSessionWithResult(), "RunningVusers");
+				Assert.Equal(0, Report.SetNotes("Ramp up\nSteady"));
+				Report.SetCustomData("owner=qa");
+				Assert.Equal("Ramp up\r\nSteady", Report.GetNotes());
+				S.Analysis.SaveSession(S.SessionPath);
+				S.Restart();
+				S.Analysis.OpenSession(S.SessionPath);
+				Report = (ILra_Report)S.Reports.GetLra_Report(0);
+				Assert.Equal("Ramp up\r\nSteady", Report.GetNotes());
+				Assert.Equal("owner=qa", Report.GetCustomData());
+			}
+		}
+
+		[Fact]
+		public void GranularityIsReadAndSetWithinItsRange()
+		{
+			using (TestSession S = new TestSession())
+			{
+				ILra_Result Result = S.NewSessionWithResult();
+				ILra_Report Report = S.CreateReport(Result, "AverageTransactionResponseTime");
+				int TimeScale = 0;
+				Assert.Equal(0, Report.GetGranularity(out int Gran, out int Max, out int Min, ref TimeScale));
+				Assert.Equal((5, 93, 1, 2), (Gran, Max, Min, TimeScale));
+				Assert.Equal(0, Report.SetGranularity(20, 2));
+				Report.GetGranularity(out Gran, out Max, out Min, ref TimeScale);
+				Assert.Equal((20, 2), (Gran, TimeScale));
+				Assert.Equal(new double[] { 2, 2, 3, 4, 4 }, TestSession.Values(S.ChartOf(Report).get_Series(1).YValues));
+				Assert.Equal(E_FAIL, Report.SetGranularity(94, 2));
+				S.CreateReport(Result, "TransactionSummary").GetGranularity(out Gran, out Max, out Min, ref TimeScale);
+				Assert.Equal((-2, -2, -2, -2), (Gran, Max, Min, TimeScale));
+			}
+		}
+
+		[Fact]
+		public void ZoomXNarrowsTheTimeShown()
+		{
+			using (TestSession S = new TestSession())
+			{
+				ILra_Result Result = S.NewSessionWithResult();
+				ILra_Report Report = S.CreateReport(Result, "AverageTransactionResponseTime");
+				Assert.True(Report.IsXElapsedTime());
+				Assert.False(S.CreateReport(Result, "TransactionSummary").IsXElapsedTime());
+				Assert.Equal(0, Report.GetStartEndTime(out int Start, out int End));
+				Assert.Equal((0, 90), (Start, End));
+				Assert.Equal(0, Report.ZoomX(20, 50));
+				TeEngine.TChartAxis Axis = S.ChartOf(Report).BottomAxis;
+				Assert.False(Axis.Automatic);
+				Assert.InRange(Axis.Minimum, 19, 20);
+				Assert.InRange(Axis.Maximum, 50, 51);
+				Report.ZoomX(0, 90);
+				Assert.True(Axis.Automatic);
+			}
+		}
+
+		[Fact]
+		public void ApplyTimeFilterTriesTheRangeAndKeepsItOnlyWhenNothingIsLeft()
+		{
+			using (TestSession S = new TestSession())
+			{
+				ILra_Report Report = S.CreateReport(S.NewSessionWithResult(), "AverageTransactionResponseTime");
+				Assert.Equal(unchecked((int)0x80070057), Report.ApplyTimeFilter(40, 20));
+				Assert.Equal(1, Report.ApplyTimeFilter(0, 40));
+				Assert.Equal(10, S.ChartOf(Report).get_Series(0).YValues.Count);
+				Assert.Equal(0, Report.ApplyTimeFilter(200, 300));
+				Assert.Equal(0, S.ChartOf(Report).SeriesCount());
+				Assert.True(Report.GetReportObject().GetChartDocument().GetChartDataObject().NoData);
+			}
+		}
+
+		[Fact]
+		public void ColorsAndThreeDimensionsAreSetOnTheChart()
+		{
+			using (TestSession S = new TestSession())
+			{
+				ILra_Report Report = S.CreateReport(S.NewSessionWithResult(), "RunningVusers");
+				Chart.TChart Chart = S.ChartOf(Report);
+				Assert.Equal(0, Report.SetGraphColors(0xFF0000, -1, 0x00FF80, -1));
+				Assert.Equal((0x0000FF, 0xFFFFFF, 0x80FF00, 0xC0C0C0), ((int)Chart.BackWall.Color, (int)Chart.Color, (int)Chart.LeftWall.Color, (int)Chart.BottomWall.Color));
+				Report.Set3DPercent(30);
+				Assert.Equal(30, Report.Get3DPercent());
+				Assert.True(Report.GetReportObject().GetChartDocument().View3D);
+				Report.Set3DPercent(0);
+				Assert.Equal(0, Report.Get3DPercent());
+				Assert.False(Chart.View3D || Report.GetReportObject().GetChartDocument().View3D);
+			}
+		}
+
+		[Fact]
+		public void ScaleForMeasurementMultipliesItsValues()
+		{
+			using (TestSession S = new TestSession())
+			{
+				ILra_Report Report = S.CreateReport(S.NewSessionWithResult(), "AverageTransactionResponseTime");
+				Assert.Equal(1, Report.GetScaleForMeasurement("Search"));
+				Assert.Equal(0, Report.SetScaleForMeasurement("Search", 10));
+				Assert.Equal(10, Report.GetScaleForMeasurement("Search"));
+				Assert.Equal(new double[] { 20, 20, 20, 20, 20, 40, 40, 40, 40, 40 }, TestSession.Values(S.ChartOf(Report).get_Series(1).YValues));
+				Assert.Equal(-1, Report.GetScaleForMeasurement("Logout"));
+				Assert.Equal(E_FAIL, Report.SetScaleForMeasurement("Logout", 2));
+				Assert.Equal(E_FAIL, Report.SetScaleForMeasurement("Search", 0));
+			}
+		}
+
+		[Fact]
+		public void GetMeasurementsDataIsTheLegendWithRGBColors()
+		{
+			using (TestSession S = new TestSession())
+			{
+				object[,] Data = (object[,])S.CreateReport(S.NewSessionWithResult(), "AverageTransactionResponseTime").GetMeasurementsData();
+				Assert.Equal(new object[,]
+				{
+					{ "Color", "Measurement", "Minimum", "Average", "Maximum" },
+					{ "16711680", "Login", "2", "2", "2" },
+					{ "32768", "Search", "2", "3", "4" }
+				}, Data);
+			}
+		}
+	}
+}
