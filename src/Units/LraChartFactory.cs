@@ -33,7 +33,6 @@ namespace LraChartFactory
 		{
 			if (AChart.GetChartDataObject().Refresh() != TReturnCodes.rcgraphvalid)
 				throw new ELra_DataException("The graph " + AChart.ChartTitle + " has no data to show.");
-			AChart.CopyColumnsToSeriesInfos();
 			Charts.Add(AChart);
 			return AChart;
 		}
