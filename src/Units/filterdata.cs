@@ -29,9 +29,7 @@ namespace filterdata
 				AddDimension(Dimension, true, true);
 		}
 
-		public TLra_Dimension GetDimension(string AName) => m_Dimensions.Find(D => D.Name == AName);
-
-		public bool Accepts(string ADimensionName, double AValue) => GetDimension(ADimensionName)?.Contains(AValue) ?? true;
+		public bool Accepts(string ADimensionName, double AValue) => m_Dimensions.Find(D => D.Name == ADimensionName)?.Contains(AValue) ?? true;
 
 		public void Free() => m_Dimensions.Clear();
 	}
