@@ -603,6 +603,7 @@ namespace AnalysisServerCOM_IMP
 				for(num = m_ResultManager.m_InternalResultManager.GetResultCount() - 1; num >= 0; --num)
 				{
 					m_ResultManager.m_InternalResultManager.DeleteResult(0, false);
+					m_ResultManager.m_ResultList.Delete(0);
 				}
 				SessionMgr.GSessionMgr.AfterResultChanged();
 				m_pLogger.Log(RCW_PCLogger.LogLevel.LOG_DEBUGINFO, "TLra_AnalysisServerCOMInterface.ClearCurrentWorkSpace has finished.", "", -1);

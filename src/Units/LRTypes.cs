@@ -16,7 +16,8 @@ namespace LRTypes
 		public TRangePair Value;
 	}
 
-	public enum TReturnCodes { rcgraphvalid, rcnodata }
+	// What a refresh of a graph's data found: the data as it was (nothing to redraw), no data left, or other data.
+	public enum TReturnCodes { rcgraphvalid, rcnodata, rcgraphchanged }
 
 	// Thrown when a graph has no data to show.
 	public class ELra_DataException : Exception

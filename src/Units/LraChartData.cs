@@ -90,9 +90,10 @@ namespace LraChartData
 
 		private static string UIName(string AName) => Lra_UINamesMap.GLra_UINamesMap.GetUIName(AName);
 
-		// Groups the samples again; rcnodata when nothing is left to show.
+		// Groups the samples again; rcnodata when nothing is left to show, rcgraphvalid when the data is as it was.
 		public virtual TReturnCodes Refresh()
 		{
+			List<TLra_Values> OldColumns = m_Columns;
 			Func<IEnumerable<TLra_Sample>, double> Aggregate =
 				Measurement == "ResponseTime" ? S => S.Average(Sample => Sample.ResponseTime)
 				: Measurement == "Count" ? S => S.Count()
@@ -130,8 +131,11 @@ namespace LraChartData
 				}
 			}
 			NoData = m_Columns.Count == 0;
-			return NoData ? TReturnCodes.rcnodata : TReturnCodes.rcgraphvalid;
+			return NoData ? TReturnCodes.rcnodata : SameColumns(OldColumns, m_Columns) ? TReturnCodes.rcgraphvalid : TReturnCodes.rcgraphchanged;
 		}
+
+		private static bool SameColumns(List<TLra_Values> A, List<TLra_Values> B) =>
+			A.Count == B.Count && A.Zip(B, (X, Y) => X.Title == Y.Title && X.XValues.SequenceEqual(Y.XValues) && X.YValues.SequenceEqual(Y.YValues) && X.Labels.SequenceEqual(Y.Labels)).All(Same => Same);
 
 		// Puts the grouped data into the series info, each series coloured from AFirstColor on and keeping
 		// the scale it had; returns the next colour.
@@ -209,10 +213,19 @@ namespace LraChartData
 				m_Sources[I].SaveToFile(AIni, APrefix + "Source" + I + " ");
 		}
 
+		// rcgraphvalid when no source's data changed, a source that had none and still has none included.
 		public override TReturnCodes Refresh()
 		{
-			NoData = m_Sources.Count(S => S.Refresh() == TReturnCodes.rcgraphvalid) == 0;
-			return NoData ? TReturnCodes.rcnodata : TReturnCodes.rcgraphvalid;
+			TReturnCodes Result = TReturnCodes.rcgraphvalid;
+			foreach (TLra_ChartData Source in m_Sources)
+			{
+				bool HadNoData = Source.NoData;
+				TReturnCodes Code = Source.Refresh();
+				if (Code == TReturnCodes.rcgraphchanged || (Code == TReturnCodes.rcnodata) != HadNoData)
+					Result = TReturnCodes.rcgraphchanged;
+			}
+			NoData = m_Sources.All(S => S.NoData);
+			return NoData ? TReturnCodes.rcnodata : Result;
 		}
 
 		internal override int CopyColumnsToSeriesInfos(int AFirstColor)

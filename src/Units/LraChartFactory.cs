@@ -31,7 +31,7 @@ namespace LraChartFactory
 
 		private TLra_Chart Add(TLra_Chart AChart)
 		{
-			if (AChart.GetChartDataObject().Refresh() != TReturnCodes.rcgraphvalid)
+			if (AChart.GetChartDataObject().Refresh() == TReturnCodes.rcnodata)
 				throw new ELra_DataException("The graph " + AChart.ChartTitle + " has no data to show.");
 			Charts.Add(AChart);
 			return AChart;

@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Linq;
 using AnalysisServerCOM_TLB;
 using Xunit;
 
@@ -68,14 +70,22 @@ namespace AnalysisServerCOM.Tests
 		}
 
 		[Fact]
-		public void ApplyTimeFilterTriesTheRangeAndKeepsItOnlyWhenNothingIsLeft()
+		public void ApplyTimeFilterKeepsARangeThatChangesTheGraph()
 		{
 			using (TestSession S = new TestSession())
 			{
-				ILra_Report Report = S.CreateReport(S.NewSessionWithResult(), "AverageTransactionResponseTime");
+				// A sample every 5 s up to 55 s by u1 from 0 s on, u2 from 10 s, u3 from 20 s and u4 from 50 s.
+				ILra_Report Report = S.CreateReport(S.NewSessionWithResult(from I in Enumerable.Range(0, 12) from V in Enumerable.Range(0, 4)
+					where 5 * I >= new[] { 0, 10, 20, 50 }[V] select TestSession.Row(5 * I, "u" + (V + 1), "Home", 1)), "RunningVusers");
 				Assert.Equal(unchecked((int)0x80070057), Report.ApplyTimeFilter(40, 20));
-				Assert.Equal(1, Report.ApplyTimeFilter(0, 40));
-				Assert.Equal(10, S.ChartOf(Report).get_Series(0).YValues.Count);
+				Assert.Equal(1, Report.ApplyTimeFilter(0, 60));
+				Assert.Equal(12, S.ChartOf(Report).get_Series(0).YValues.Count);
+				Assert.Equal(0, Report.ApplyTimeFilter(20, 40));
+				Assert.Equal(new double[] { 20, 25, 30, 35, 40 }, TestSession.Values(S.ChartOf(Report).get_Series(0).XValues));
+				Assert.Equal(new double[] { 3, 3, 3, 3, 3 }, TestSession.Values(S.ChartOf(Report).get_Series(0).YValues));
+				Assert.Equal("3", ((object[,])Report.GetMeasurementsData())[1, 4]);
+				Assert.Equal("", S.Reports.CreateOneExcel(S.Folder, "Vusers", Report));
+				Assert.Equal(new[] { "20\t3", "40\t3" }, File.ReadAllLines(S.Folder + @"\Vusers.xls").Where((Line, I) => I == 1 || I == 5));
 				Assert.Equal(0, Report.ApplyTimeFilter(200, 300));
 				Assert.Equal(0, S.ChartOf(Report).SeriesCount());
 				Assert.True(Report.GetReportObject().GetChartDocument().GetChartDataObject().NoData);

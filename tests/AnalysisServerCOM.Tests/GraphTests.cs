@@ -72,6 +72,12 @@ namespace AnalysisServerCOM.Tests
 				Assert.Equal("", S.Reports.DeleteGraph(First));
 				Assert.Equal("COMstrings:REPORT_NOT_FOUND", S.Reports.DeleteGraph(First));
 				Assert.Same(Second, S.Reports.GetLra_Report(0));
+				ILra_Report FirstMerge = (ILra_Report)S.Reports.CreateMergedGraph("First merge", 1, Second, Second);
+				ILra_Report SecondMerge = (ILra_Report)S.Reports.CreateMergedGraph("Second merge", 2, Second, Second);
+				Assert.Equal("", S.Reports.DeleteGraph(SecondMerge));
+				Assert.Equal("COMstrings:REPORT_NOT_FOUND", S.Reports.DeleteGraph(SecondMerge));
+				Assert.Equal(2, S.Reports.GetLra_ReportCount());
+				Assert.Same(FirstMerge, S.Reports.GetLra_Report(1));
 			}
 		}
 

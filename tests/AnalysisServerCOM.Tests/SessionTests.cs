@@ -99,6 +99,23 @@ namespace AnalysisServerCOM.Tests
 		}
 
 		[Fact]
+		public void ANewOrOpenedSessionHoldsOnlyItsOwnResults()
+		{
+			using (TestSession S = new TestSession())
+			{
+				S.NewSessionWithResult();
+				S.Results.AddLra_Result(S.MakeResult("Run2", TestSession.StandardSamples()));
+				string Saved = S.Folder + @"\Saved";
+				S.Analysis.SaveSession(Saved);
+				S.Analysis.NewSession(S.SessionPath);
+				Assert.Equal(0, S.Results.GetLra_ResultCount());
+				S.Results.AddLra_Result(S.MakeResult("Run3", TestSession.StandardSamples()));
+				Assert.Equal("", S.Analysis.OpenSession(Saved));
+				Assert.Equal(new[] { "Run1", "Run2" }, Enumerable.Range(0, S.Results.GetLra_ResultCount()).Select(I => ((ILra_Result)S.Results.GetLra_Result(I)).GetResultName()));
+			}
+		}
+
+		[Fact]
 		public void SaveSessionAnswersItsErrors()
 		{
 			using (TestSession S = new TestSession())

@@ -192,6 +192,8 @@ namespace AnalysisServerCOM_IMP
         // Create the ILra_Report object
         global::AnalysisServerCOM_IMP.TLraCOM_Report ReportObj = new global::AnalysisServerCOM_IMP.TLraCOM_Report();
         ReportObj.SetChart(chartView);
+        IncreaseLastReportID();
+        ReportObj.m_ID = m_LastReportID;
         int Index = m_Reports.Add(ReportObj);
         Result= GetLra_Report(Index);
         m_pLogger.Log(RCW_PCLogger.LogLevel.lgINFO, "TLraCOM_ReportManager.CreateMergedGraph has finished.", "", -1);
