@@ -29,7 +29,7 @@ namespace LraChartData
 		private readonly TLra_FilterData m_Filter = new TLra_FilterData();
 		private readonly TLra_DimensionMetaDataInfo m_DimensionInfo = new TLra_DimensionMetaDataInfo();
 		private string m_CustomData = "";
-		private List<TLra_Values> m_Columns = new List<TLra_Values>();
+		internal List<TLra_Values> m_Columns = new List<TLra_Values>();
 		public TLra_SeriesInfo[] SeriesInfoArray;
 		public bool NoData;
 
@@ -130,12 +130,17 @@ namespace LraChartData
 					m_Columns.Add(Column);
 				}
 			}
-			NoData = m_Columns.Count == 0;
-			return NoData ? TReturnCodes.rcnodata : SameColumns(OldColumns, m_Columns) ? TReturnCodes.rcgraphvalid : TReturnCodes.rcgraphchanged;
+			return RefreshResult(OldColumns);
 		}
 
-		private static bool SameColumns(List<TLra_Values> A, List<TLra_Values> B) =>
-			A.Count == B.Count && A.Zip(B, (X, Y) => X.Title == Y.Title && X.XValues.SequenceEqual(Y.XValues) && X.YValues.SequenceEqual(Y.YValues) && X.Labels.SequenceEqual(Y.Labels)).All(Same => Same);
+		// What a refresh that found m_Columns in place of AOldColumns answers; sets NoData.
+		protected TReturnCodes RefreshResult(List<TLra_Values> AOldColumns)
+		{
+			NoData = m_Columns.Count == 0;
+			bool Same = AOldColumns.Count == m_Columns.Count && AOldColumns.Zip(m_Columns, (X, Y) => X.Title == Y.Title
+				&& X.XValues.SequenceEqual(Y.XValues) && X.YValues.SequenceEqual(Y.YValues) && X.Labels.SequenceEqual(Y.Labels)).All(S => S);
+			return NoData ? TReturnCodes.rcnodata : Same ? TReturnCodes.rcgraphvalid : TReturnCodes.rcgraphchanged;
+		}
 
 		// Puts the grouped data into the series info, each series coloured from AFirstColor on and keeping
 		// the scale it had; returns the next colour.
@@ -213,19 +218,14 @@ namespace LraChartData
 				m_Sources[I].SaveToFile(AIni, APrefix + "Source" + I + " ");
 		}
 
-		// rcgraphvalid when no source's data changed, a source that had none and still has none included.
+		// Refreshes each source; the merged graph's columns are theirs, one after another.
 		public override TReturnCodes Refresh()
 		{
-			TReturnCodes Result = TReturnCodes.rcgraphvalid;
+			List<TLra_Values> OldColumns = m_Columns;
 			foreach (TLra_ChartData Source in m_Sources)
-			{
-				bool HadNoData = Source.NoData;
-				TReturnCodes Code = Source.Refresh();
-				if (Code == TReturnCodes.rcgraphchanged || (Code == TReturnCodes.rcnodata) != HadNoData)
-					Result = TReturnCodes.rcgraphchanged;
-			}
-			NoData = m_Sources.All(S => S.NoData);
-			return NoData ? TReturnCodes.rcnodata : Result;
+				Source.Refresh();
+			m_Columns = m_Sources.SelectMany(S => S.m_Columns).ToList();
+			return RefreshResult(OldColumns);
 		}
 
 		internal override int CopyColumnsToSeriesInfos(int AFirstColor)
