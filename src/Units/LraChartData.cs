@@ -26,7 +26,7 @@ namespace LraChartData
 		public string Measurement = "", XAxis = "Time";
 		public bool IsPie;
 		private readonly TLra_GranularityData m_Granularity = new TLra_GranularityData();
-		private readonly TLra_FilterData m_Filter = new TLra_FilterData();
+		protected readonly TLra_FilterData m_Filter = new TLra_FilterData();
 		private readonly TLra_DimensionMetaDataInfo m_DimensionInfo = new TLra_DimensionMetaDataInfo();
 		private string m_CustomData = "";
 		internal List<TLra_Values> m_Columns = new List<TLra_Values>();
@@ -218,12 +218,15 @@ namespace LraChartData
 				m_Sources[I].SaveToFile(AIni, APrefix + "Source" + I + " ");
 		}
 
-		// Refreshes each source; the merged graph's columns are theirs, one after another.
+		// Refreshes each source inside the merged graph's filter; the merged graph's columns are theirs, one after another.
 		public override TReturnCodes Refresh()
 		{
 			List<TLra_Values> OldColumns = m_Columns;
 			foreach (TLra_ChartData Source in m_Sources)
+			{
+				Source.ApplyExternalFilter(m_Filter);
 				Source.Refresh();
+			}
 			m_Columns = m_Sources.SelectMany(S => S.m_Columns).ToList();
 			return RefreshResult(OldColumns);
 		}

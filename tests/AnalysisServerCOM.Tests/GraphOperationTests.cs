@@ -75,8 +75,18 @@ namespace AnalysisServerCOM.Tests
 			using (TestSession S = new TestSession())
 			{
 				// A sample every 5 s up to 55 s by u1 from 0 s on, u2 from 10 s, u3 from 20 s and u4 from 50 s.
-				ILra_Report Report = S.CreateReport(S.NewSessionWithResult(from I in Enumerable.Range(0, 12) from V in Enumerable.Range(0, 4)
-					where 5 * I >= new[] { 0, 10, 20, 50 }[V] select TestSession.Row(5 * I, "u" + (V + 1), "Home", 1)), "RunningVusers");
+				ILra_Result Result = S.NewSessionWithResult(from I in Enumerable.Range(0, 12) from V in Enumerable.Range(0, 4)
+					where 5 * I >= new[] { 0, 10, 20, 50 }[V] select TestSession.Row(5 * I, "u" + (V + 1), "Home", 1));
+				ILra_Report Report = S.CreateReport(Result, "RunningVusers");
+				// A merged graph filters the copies it merges, not the graphs it was made from.
+				ILra_Report Merged = (ILra_Report)S.Reports.CreateMergedGraph("First merge", 1, S.CreateReport(Result, "AverageTransactionResponseTime"), Report);
+				Assert.Equal(1, Merged.ApplyTimeFilter(0, 60));
+				Assert.Equal(0, Merged.ApplyTimeFilter(20, 40));
+				Assert.Equal(new[] { "Home", "Running Vusers" }, Enumerable.Range(0, 2).Select(I => S.ChartOf(Merged).get_Series(I).Title));
+				Assert.All(Enumerable.Range(0, 2), I => Assert.Equal(new double[] { 20, 25, 30, 35, 40 }, TestSession.Values(S.ChartOf(Merged).get_Series(I).XValues)));
+				Assert.Equal(new double[] { 3, 3, 3, 3, 3 }, TestSession.Values(S.ChartOf(Merged).get_Series(1).YValues));
+				Assert.Equal("3", ((object[,])Merged.GetMeasurementsData())[2, 4]);
+				Assert.Equal(12, S.ChartOf(Report).get_Series(0).YValues.Count);
 				Assert.Equal(unchecked((int)0x80070057), Report.ApplyTimeFilter(40, 20));
 				Assert.Equal(1, Report.ApplyTimeFilter(0, 60));
 				Assert.Equal(12, S.ChartOf(Report).get_Series(0).YValues.Count);
