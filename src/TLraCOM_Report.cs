@@ -419,6 +419,8 @@ namespace AnalysisServerCOM_IMP
           Max = 0;
           Min = 0;
           TimeScale = 0;
+          m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.GetGranularity is exiting. (NOT m_TabView.HasChartDocument).", "", -1);
+          return 0;
         }
 
         GranObj = m_TabView.GetChartDocument().GetChartDataObject().GetGranularityObject();
@@ -1007,7 +1009,7 @@ namespace AnalysisServerCOM_IMP
           m_TabView.GetMainChart().Legend.Visible = LegendInGraph != 0;
         }
 
-        Borland.Vcl.TBitmap BitmapImage = new Borland.Vcl.TBitmap();
+        Borland.Vcl.TBitmap BitmapImage = null;
         try
         {
           if (Width != 0 && Height != 0)
@@ -1066,11 +1068,11 @@ namespace AnalysisServerCOM_IMP
           {
             BitmapImage.Free();
           }
-        }
 
-        if (m_TabView.HasMainChart())
-        {
-          m_TabView.GetMainChart().Legend.Visible = Visible;
+          if (m_TabView.HasMainChart())
+          {
+            m_TabView.GetMainChart().Legend.Visible = Visible;
+          }
         }
 
         m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.GetGraphAsPng has finished.", "", -1);

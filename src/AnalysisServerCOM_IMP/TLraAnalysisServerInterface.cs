@@ -143,6 +143,7 @@ namespace AnalysisServerCOM_IMP
 				{
 					MyIniFiles.TMyMemIniFile LraFileIni = new MyIniFiles.TMyMemIniFile(lraFile, false);
 					int VerNo = LraFileIni.ReadInteger("Workspace", "VerNo", 0);
+					LraFileIni.Free();
 					if(VerNo < 10)
 						result = -1;
 					else

@@ -36,8 +36,10 @@ namespace DirsCollection
 				if (Source == Dest || !Directory.Exists(Source))
 					continue;
 				Directory.CreateDirectory(Dest);
-				foreach (string FileName in Directory.GetFiles(Source))
-					File.Copy(FileName, Dest + Path.GetFileName(FileName), true);
+				foreach (string SubDir in Directory.GetDirectories(Source, "*", SearchOption.AllDirectories))
+					Directory.CreateDirectory(Dest + SubDir.Substring(Source.Length));
+				foreach (string FileName in Directory.GetFiles(Source, "*", SearchOption.AllDirectories))
+					File.Copy(FileName, Dest + FileName.Substring(Source.Length), true);
 				if (AMove)
 					Directory.Delete(Source, true);
 			}

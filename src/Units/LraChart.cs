@@ -63,6 +63,7 @@ namespace LraChart
 			AIni.WriteString("BasicInfo", "Description", Description);
 			AIni.WriteBool("BasicInfo", "View3D", View3D);
 			AIni.WriteString("Graph Definitions", "ChartType", m_ChartType.ToString());
+			AIni.WriteString("Graph Definitions", "ChartFile", ChartFileName);
 			if (ASaveData)
 				m_ChartData.SaveToFile(AIni, "");
 		}

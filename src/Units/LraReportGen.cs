@@ -65,8 +65,14 @@ namespace LraReportGen
 				TLra_TabView View = m_ReportGenObjs[I].TabView;
 				string Picture = Name + "_Graph" + I + ".png";
 				JPEGWorkarounds.TTypedImage Image = View.GetImgAsPNG(-1, -1);
-				Image.SaveToFile(Dir + Picture, System.Drawing.Imaging.ImageFormat.Png);
-				Image.Free();
+				try
+				{
+					Image.SaveToFile(Dir + Picture, System.Drawing.Imaging.ImageFormat.Png);
+				}
+				finally
+				{
+					Image.Free();
+				}
 				Body.Append($"<h2>{WebUtility.HtmlEncode(View.GetTabTitle())}</h2>\n<p>{WebUtility.HtmlEncode(View.GetTabDescription())}</p>\n<img src=\"{Picture}\" alt=\"\">\n")
 					.Append(Units.LraReportGen.LegendTable(View.GetChartDocument().GetChartDataObject().GetLegendArr(true, -1)));
 			}

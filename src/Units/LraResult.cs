@@ -139,7 +139,7 @@ namespace LraResult
 				if (Lines[I].Trim() != "")
 					Result.Samples.Add(TLra_Sample.Parse(Lines[I].Split(',')));
 			}
-			Result.EndTime.RelativeTime = Result.Samples.Select(S => S.Time).DefaultIfEmpty(0).Max();
+			Result.EndTime.RelativeTime = Result.Samples.Select(S => S.Time + S.ResponseTime).DefaultIfEmpty(0).Max();
 			m_LastResId++;
 			TMyMemIniFile DataBase = new TMyMemIniFile(DataBasePath, false);
 			WriteToDataBase(Result, DataBase);

@@ -40,10 +40,11 @@ namespace LraSummaryData
 			for (int I = 0; I < Ini.ReadInteger("Summary", "Transactions", 0); I++)
 			{
 				string[] Fields = Ini.ReadString("Summary", "Transaction" + I, "").Split('|');
+				int N = Fields.Length - 6;
 				Transactions.Add(new TTransactionSummary
 				{
-					Name = Fields[0], Count = int.Parse(Fields[1]), Minimum = Number(Fields[2]), Average = Number(Fields[3]),
-					Maximum = Number(Fields[4]), Passed = int.Parse(Fields[5]), Failed = int.Parse(Fields[6])
+					Name = string.Join("|", Fields, 0, N), Count = int.Parse(Fields[N]), Minimum = Number(Fields[N + 1]), Average = Number(Fields[N + 2]),
+					Maximum = Number(Fields[N + 3]), Passed = int.Parse(Fields[N + 4]), Failed = int.Parse(Fields[N + 5])
 				});
 			}
 		}

@@ -29,7 +29,7 @@ namespace filterdata
 				AddDimension(Dimension, true, true);
 		}
 
-		public bool Accepts(string ADimensionName, double AValue) => m_Dimensions.Find(D => D.Name == ADimensionName)?.Contains(AValue) ?? true;
+		public bool Accepts(string ADimensionName, double AValue) => m_Dimensions.TrueForAll(D => D.Name != ADimensionName || D.Contains(AValue));
 
 		public void Free() => m_Dimensions.Clear();
 	}

@@ -37,14 +37,17 @@ namespace AnalysisServerCOM.Tests
 				ILra_Report Report = S.CreateReport(Result, "AverageTransactionResponseTime");
 				int TimeScale = 0;
 				Assert.Equal(0, Report.GetGranularity(out int Gran, out int Max, out int Min, ref TimeScale));
-				Assert.Equal((5, 93, 1, 2), (Gran, Max, Min, TimeScale));
+				Assert.Equal((5, 99, 1, 2), (Gran, Max, Min, TimeScale));
 				Assert.Equal(0, Report.SetGranularity(20, 2));
 				Report.GetGranularity(out Gran, out Max, out Min, ref TimeScale);
 				Assert.Equal((20, 2), (Gran, TimeScale));
 				Assert.Equal(new double[] { 2, 2, 3, 4, 4 }, TestSession.Values(S.ChartOf(Report).get_Series(1).YValues));
-				Assert.Equal(E_FAIL, Report.SetGranularity(94, 2));
+				Assert.Equal(E_FAIL, Report.SetGranularity(100, 2));
 				S.CreateReport(Result, "TransactionSummary").GetGranularity(out Gran, out Max, out Min, ref TimeScale);
 				Assert.Equal((-2, -2, -2, -2), (Gran, Max, Min, TimeScale));
+				((IDisposable)Report).Dispose();
+				Assert.Equal(0, Report.GetGranularity(out Gran, out Max, out Min, ref TimeScale));
+				Assert.Equal((0, 0, 0, 0), (Gran, Max, Min, TimeScale));
 			}
 		}
 

@@ -21,7 +21,7 @@ namespace AnalysisServerCOM.Tests
 				S.Analysis.CreateHtmlReport(ReportFile, 1);
 				string Html = File.ReadAllText(ReportFile);
 				Assert.Contains("<meta name=\"Browser\" content=\"NC\">", Html);
-				Assert.Contains("<td class=\"SummaryKey\">Duration (seconds)</td><td class=\"SummaryValue\">93</td>", Html);
+				Assert.Contains("<td class=\"SummaryKey\">Duration (seconds)</td><td class=\"SummaryValue\">99</td>", Html);
 				Assert.Contains("<h2>Running Vusers</h2>", Html);
 				Assert.Contains("<img src=\"Report_Graph0.png\"", Html);
 				Assert.Contains("<td>Running Vusers</td><td>2</td><td>2</td><td>2</td>", Html);
@@ -72,6 +72,9 @@ namespace AnalysisServerCOM.Tests
 				Assert.Equal("", S.Reports.CreateAllExcels(Dir));
 				Assert.Equal(new[] { "Report1.xls", "Report2.xls", "Report3.xls" }, System.Array.ConvertAll(Directory.GetFiles(Dir), Path.GetFileName).OrderBy(F => F));
 				Assert.Equal("Elapsed Scenario Time\tLogin\tSearch\tRunning Vusers", File.ReadAllLines(Dir + @"\Report3.xls")[0]);
+				((System.IDisposable)Vusers).Dispose();
+				Assert.Equal("", S.Reports.CreateAllExcels(Dir + "2"));
+				Assert.Equal(2, Directory.GetFiles(Dir + "2").Length);
 			}
 		}
 	}

@@ -33,7 +33,7 @@ namespace AnalysisServerCOM.Tests
 				Assert.Same(Result, S.Results.GetLra_Result(0));
 				Assert.Equal("Run1", Result.GetResultName());
 				Assert.Equal(40, Imported.Samples.Count);
-				Assert.Equal(93, Imported.EndTime.RelativeTime);
+				Assert.Equal(99, Imported.EndTime.RelativeTime);
 				Assert.Equal(100, S.Results.GetAnalysisProgress());
 				Assert.Equal(S.SessionPath + @"\", Imported.ResultDBPath);
 				Assert.Equal("<SLAConfiguration />", File.ReadAllText(S.SessionPath + @"\SLARules" + Imported.ResIdInDB + @"\SLAConfiguration.xml"));
@@ -134,13 +134,16 @@ namespace AnalysisServerCOM.Tests
 				S.NewSessionWithResult(null, "<SLAConfiguration><SimpleRule Name=\"Login\" Threshold=\"5\" /></SLAConfiguration>");
 				((ILra_Result)S.Results.GetLra_Result(0)).GetSLAResult(-1, -1);
 				S.Analysis.CreateSummaryData();
+				Directory.CreateDirectory(S.SessionPath + @"\SLARules1\Old");
+				File.WriteAllText(S.SessionPath + @"\SLARules1\Old\Rules.xml", "<SLAConfiguration />");
 				string Saved = S.Folder + @"\Saved";
 				Assert.Equal("", S.Analysis.SaveSession(Saved));
 				Assert.Empty(Directory.GetFiles(S.SessionPath, "*ATWS.mdb"));
 				Assert.Contains("Name=\"Login\"", File.ReadAllText(Saved + @"\SLASupervisor0.xml"));
 				Assert.Contains("Time=\"93\"", File.ReadAllText(Saved + @"\ErrorsDataSupervisor0.xml"));
-				Assert.Contains("<td class=\"SummaryKey\">Duration (seconds)</td><td class=\"SummaryValue\">93</td>", File.ReadAllText(Saved + @"\Saved.html"));
+				Assert.Contains("<td class=\"SummaryKey\">Duration (seconds)</td><td class=\"SummaryValue\">99</td>", File.ReadAllText(Saved + @"\Saved.html"));
 				Assert.True(File.Exists(Saved + @"\LraSummary.gif"));
+				Assert.True(File.Exists(Saved + @"\SLARules1\Old\Rules.xml"));
 				S.Restart();
 				Assert.Equal("COMstrings:SESSION_PATH_NULL", S.Analysis.OpenSession(""));
 				Assert.Equal("COMstrings:NO_LRA_FILE", S.Analysis.OpenSession(S.SessionPath));
@@ -178,7 +181,7 @@ namespace AnalysisServerCOM.Tests
 				S.NewSessionWithResult();
 				S.Analysis.CreateSummaryData();
 				LraSummaryData.TLra_SummaryData Summary = LraGlobals.Units.LraGlobals.GLra_SummaryDoc;
-				Assert.Equal(93, Summary.Duration);
+				Assert.Equal(99, Summary.Duration);
 				Assert.Equal(new[] { "Login 20 1 2 3 20 0", "Search 20 2 3 6 19 1" },
 					Summary.Transactions.Select(T => $"{T.Name} {T.Count} {T.Minimum} {T.Average} {T.Maximum} {T.Passed} {T.Failed}"));
 			}

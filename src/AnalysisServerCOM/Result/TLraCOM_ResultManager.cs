@@ -96,10 +96,16 @@ namespace AnalysisServerCOM_IMP
 			{
 				m_pLogger.Log(LogLevel.LOG_DEBUG, @"TLraCOM_ResultManager.DeleteLra_Result has entered. Index is " + sysutils.IntToStr(index), "", -1);
 				SessionMgr.Units.SessionMgr.GSessionMgr.BeforeResultsChanged();
-				ServerComIntf.ClearInternalStructures();
-				m_InternalResultManager.DeleteResult(index, false);
-				m_ResultList.Delete(index);
-				SessionMgr.Units.SessionMgr.GSessionMgr.AfterResultChanged();
+				try
+				{
+					ServerComIntf.ClearInternalStructures();
+					m_InternalResultManager.DeleteResult(index, false);
+					m_ResultList.Delete(index);
+				}
+				finally
+				{
+					SessionMgr.Units.SessionMgr.GSessionMgr.AfterResultChanged();
+				}
 				m_pLogger.Log(LogLevel.LOG_DEBUG, @"TLraCOM_ResultManager.DeleteLra_Result has finished.", "", -1);
 			}
 			catch (Exception E)

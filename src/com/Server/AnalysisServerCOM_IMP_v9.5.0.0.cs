@@ -422,7 +422,7 @@ namespace AnalysisServerCOM_IMP
           {
             ReportGenObj = ReportGen.GetReportGenObj(i);
             Chart = ReportGenObj.TabView.GetChartDocument();
-            if (Chart.GetChartType() != global::LRTypes.TLra_ChartType.ctCurrRTM)
+            if (Chart != null && Chart.GetChartType() != global::LRTypes.TLra_ChartType.ctCurrRTM)
             {
               ReportGenObj.CreateSpreadSheet(Path + @"\Report" + Borland.Vcl.Units.SysUtils.IntToStr(XlsFileIndex) + ".xls");
               XlsFileIndex++;
