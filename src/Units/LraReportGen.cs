@@ -55,7 +55,8 @@ namespace LraReportGen
 
 		public void SetSummaryDoc(LraSummaryData.TLra_SummaryData ASummaryDoc) => m_SummaryDoc = ASummaryDoc;
 
-		// Writes the report at AReportPath, and each graph's picture beside it as <report name>_Graph<i>.png.
+		// Writes the report at AReportPath, and each graph's picture beside it as <report name>_Graph<i>.png;
+		// a view without a document (its report disposed) has no graph to show.
 		public void CreateReport(TReportType AReportType, string AReportPath, bool AShow, string ABrowserType)
 		{
 			string Dir = SysUtils.ExtractFilePath(AReportPath), Name = Path.GetFileNameWithoutExtension(SysUtils.ExtractFileName(AReportPath));
@@ -63,6 +64,8 @@ namespace LraReportGen
 			for (int I = 0; I < m_ReportGenObjs.Count; I++)
 			{
 				TLra_TabView View = m_ReportGenObjs[I].TabView;
+				if (!View.HasChartDocument())
+					continue;
 				string Picture = Name + "_Graph" + I + ".png";
 				JPEGWorkarounds.TTypedImage Image = View.GetImgAsPNG(-1, -1);
 				try

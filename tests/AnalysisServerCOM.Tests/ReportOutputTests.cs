@@ -31,6 +31,9 @@ namespace AnalysisServerCOM.Tests
 				Assert.Contains("<td class=\"SummaryValue\">95</td>", File.ReadAllText(ReportFile));
 				S.Analysis.UpdateHtmlReportSummary(ReportFile, "Errors", "0", out Found);
 				Assert.Equal(false, Found);
+				((System.IDisposable)S.Reports.GetLra_Report(0)).Dispose();
+				S.Analysis.CreateHtmlReport(S.Folder + @"\Left.html", 0);
+				Assert.DoesNotContain("<h2>", File.ReadAllText(S.Folder + @"\Left.html"));
 			}
 		}
 
