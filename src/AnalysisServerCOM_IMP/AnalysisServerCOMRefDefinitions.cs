@@ -183,7 +183,7 @@ namespace AnalysisServerCOM_IMP.Units {
                     typeof(DirsCollection.Units.DirsCollection).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(
                     typeof(SLASupervisorInf.Units.SLASupervisorInf).TypeHandle);
-            w();
+            ThisClassStaticConstructor();
         }
         
         public static void LogCallbackFunc(System.String LogMsg) {
@@ -192,7 +192,7 @@ namespace AnalysisServerCOM_IMP.Units {
                 result_PCLogger.Log(RCW_PCLogger.LogLevel.CONST_Info, LogMsg, "", -1);
         }
         
-		public static void w() {
+		public static void ThisClassStaticConstructor() {
         }
 
 		private static class UnitTypeReferences
@@ -221,20 +221,20 @@ namespace AnalysisServerCOM_IMP {
     public partial class TLra_AnalysisServerCOMInterface : AnalysisServerCOM_TLB.ILra_AnalysisServerCOMInterface, IDisposable {
         [System.Runtime.InteropServices.ComVisible(false)]
         [System.CLSCompliant(false)]
-        public partial class a : Borland.Delphi.TClass {
+        public partial class MetaClass : Borland.Delphi.TClass {
 			
-            public a() {
+            public MetaClass() {
                 FInstanceTypeHandle = typeof(TLra_AnalysisServerCOMInterface).TypeHandle;
             }
             
-			public static a m;
-			static a() {
-				m = new a();
+			public static MetaClass Instance;
+			static MetaClass() {
+				Instance = new MetaClass();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(
 						typeof(TLra_AnalysisServerCOMInterface).TypeHandle);
 			}
 
-			public virtual object __n44d8890f883820620ec58307() {
+			public virtual object Create() {
 				System.Object result = new TLra_AnalysisServerCOMInterface();
 				return result;
 			}
@@ -248,20 +248,20 @@ namespace AnalysisServerCOM_IMP {
     public partial class TLraCOM_ReportManager : AnalysisServerCOM_TLB.ILra_ReportManager, IDisposable {
         [System.Runtime.InteropServices.ComVisible(false)]
         [System.CLSCompliant(false)]
-        public partial class b : Borland.Delphi.TClass {
+        public partial class MetaClass : Borland.Delphi.TClass {
 			
-            public b() {
+            public MetaClass() {
                 FInstanceTypeHandle = typeof(TLraCOM_ReportManager).TypeHandle;
             }
             
-			public static b n;
-			static b() {
-				n = new b();
+			public static MetaClass Instance;
+			static MetaClass() {
+				Instance = new MetaClass();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(
 						typeof(TLraCOM_ReportManager).TypeHandle);
 			}
 
-			public virtual object __n44d8890f883820620ec58307() {
+			public virtual object Create() {
 				System.Object result = new TLraCOM_ReportManager();
 				return result;
 			}
@@ -274,20 +274,20 @@ namespace AnalysisServerCOM_IMP {
     public partial class TLraCOM_Report : AnalysisServerCOM_TLB.ILra_Report, IDisposable {
         [System.Runtime.InteropServices.ComVisible(false)]
         [System.CLSCompliant(false)]
-        public partial class c : Borland.Delphi.TClass {
+        public partial class MetaClass : Borland.Delphi.TClass {
 			
-            public c() {
+            public MetaClass() {
                 FInstanceTypeHandle = typeof(TLraCOM_Report).TypeHandle;
             }
             
-			public static c o;
-			static c() {
-				o = new c();
+			public static MetaClass Instance;
+			static MetaClass() {
+				Instance = new MetaClass();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(
 						typeof(TLraCOM_Report).TypeHandle);
 			}
 
-			public virtual object __n44d8890f883820620ec58307() {
+			public virtual object Create() {
 				System.Object result = new TLraCOM_Report();
 				return result;
 			}
@@ -300,20 +300,20 @@ namespace AnalysisServerCOM_IMP {
     public partial class TLra_Statistics : AnalysisServerCOM_TLB.ILra_Statistics, IDisposable {
         [System.Runtime.InteropServices.ComVisible(false)]
         [System.CLSCompliant(false)]
-        public partial class d : Borland.Delphi.TClass {
+        public partial class MetaClass : Borland.Delphi.TClass {
 			
-            public d() {
+            public MetaClass() {
                 FInstanceTypeHandle = typeof(TLra_Statistics).TypeHandle;
             }
             
-			public static d p;
-			static d() {
-				p = new d();
+			public static MetaClass Instance;
+			static MetaClass() {
+				Instance = new MetaClass();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(
 						typeof(TLra_Statistics).TypeHandle);
 			}
 
-			public virtual object __n44d8890f883820620ec58307(TLraCOM_ReportManager AReportManager) {
+			public virtual object Create(TLraCOM_ReportManager AReportManager) {
 				System.Object result = new TLra_Statistics(AReportManager);
 				return result;
 			}
@@ -332,14 +332,14 @@ namespace AnalysisServerCOM_IMP {
                 FInstanceTypeHandle = typeof(TLraCOM_ResultManager).TypeHandle;
             }
             
-			public static MetaClass q;
+			public static MetaClass Instance;
 			static MetaClass() {
-				q = new MetaClass();
+				Instance = new MetaClass();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(
 						typeof(TLraCOM_ResultManager).TypeHandle);
 			}
 
-			public virtual object __n44d8890f883820620ec58307() {
+			public virtual object Create() {
 				System.Object result = new TLraCOM_ResultManager();
 				return result;
 			}
@@ -358,13 +358,13 @@ namespace AnalysisServerCOM_IMP {
                 FInstanceTypeHandle = typeof(TLraCOM_Result).TypeHandle;
             }
             
-			public static MetaClass r;
+			public static MetaClass Instance;
 			static MetaClass() {
-				r = new MetaClass();
+				Instance = new MetaClass();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(
 						typeof(TLraCOM_Result).TypeHandle);			}
 
-			public virtual object __n44d8890f883820620ec58307() {
+			public virtual object Create() {
 				System.Object result = new TLraCOM_Result();
 				return result;
 			}

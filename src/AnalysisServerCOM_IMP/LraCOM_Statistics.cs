@@ -359,44 +359,44 @@ namespace AnalysisServerCOM_IMP
         }
 
         [TMethod(4u)]
-        public static string ClassName(d Self)
+        public static string ClassName(MetaClass Self)
         {
             return TObjectHelper.ClassName((TClass)((object)Self));
         }
 
         [TMethod(4u)]
-        public static bool ClassNameIs(d Self, [System.Runtime.InteropServices.InAttribute()] string Name)
+        public static bool ClassNameIs(MetaClass Self, [System.Runtime.InteropServices.InAttribute()] string Name)
         {
             return TObjectHelper.ClassNameIs((TClass)((object)Self), Name);
         }
 
         [TMethod(4u)]
         [return: TAliasType(typeof(TClass))]
-        public static TClass ClassParent(d Self)
+        public static TClass ClassParent(MetaClass Self)
         {
             return TObjectHelper.ClassParent((TClass)((object)Self));
         }
 
         [TMethod(4u)]
-        public static System.Type ClassInfo(d Self)
+        public static System.Type ClassInfo(MetaClass Self)
         {
             return TObjectHelper.ClassInfo((TClass)((object)Self));
         }
 
         [TMethod(4u)]
-        public static bool InheritsFrom(d Self, TClass AClass)
+        public static bool InheritsFrom(MetaClass Self, TClass AClass)
         {
             return TObjectHelper.InheritsFrom((TClass)((object)Self), AClass);
         }
 
         [TMethod(4u)]
-        public static System.Reflection.MemberInfo MethodAddress(d Self, [System.Runtime.InteropServices.InAttribute()] string AName)
+        public static System.Reflection.MemberInfo MethodAddress(MetaClass Self, [System.Runtime.InteropServices.InAttribute()] string AName)
         {
             return TObjectHelper.MethodAddress((TClass)((object)Self), AName);
         }
 
         [TMethod(4u)]
-        public static string MethodName(d Self, System.Reflection.MemberInfo ACode)
+        public static string MethodName(MetaClass Self, System.Reflection.MemberInfo ACode)
         {
             return TObjectHelper.MethodName((TClass)((object)Self), ACode);
         }

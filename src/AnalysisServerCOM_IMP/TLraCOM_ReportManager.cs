@@ -572,44 +572,44 @@ namespace AnalysisServerCOM_IMP
     }
     
     [TMethod(4u)]
-    public static System.String ClassName(TLraCOM_ReportManager.b Self)
+    public static System.String ClassName(TLraCOM_ReportManager.MetaClass Self)
     {
       return Borland.Delphi.TObjectHelper.ClassName((TClass) Self);
     }
     
     [TMethod(4u)]
-    public static bool ClassNameIs(TLraCOM_ReportManager.b Self, [In()] System.String Name)
+    public static bool ClassNameIs(TLraCOM_ReportManager.MetaClass Self, [In()] System.String Name)
     {
       return Borland.Delphi.TObjectHelper.ClassNameIs((TClass) Self, Name);
     }
     
     [TMethod(4u)]
     [return:TAliasType(typeof(TClass))]
-    public static TClass ClassParent(TLraCOM_ReportManager.b Self)
+    public static TClass ClassParent(TLraCOM_ReportManager.MetaClass Self)
     {
       return Borland.Delphi.TObjectHelper.ClassParent((TClass) Self);
     }
     
     [TMethod(4u)]
-    public static System.Type ClassInfo(TLraCOM_ReportManager.b Self)
+    public static System.Type ClassInfo(TLraCOM_ReportManager.MetaClass Self)
     {
       return Borland.Delphi.TObjectHelper.ClassInfo((TClass) Self);
     }
     
     [TMethod(4u)]
-    public static bool InheritsFrom(TLraCOM_ReportManager.b Self, TClass AClass)
+    public static bool InheritsFrom(TLraCOM_ReportManager.MetaClass Self, TClass AClass)
     {
       return Borland.Delphi.TObjectHelper.InheritsFrom((TClass) Self, AClass);
     }
     
     [TMethod(4u)]
-    public static System.Reflection.MemberInfo MethodAddress(TLraCOM_ReportManager.b Self, [In()] System.String AName)
+    public static System.Reflection.MemberInfo MethodAddress(TLraCOM_ReportManager.MetaClass Self, [In()] System.String AName)
     {
       return Borland.Delphi.TObjectHelper.MethodAddress((TClass) Self, AName);
     }
     
     [TMethod(4u)]
-    public static System.String MethodName(TLraCOM_ReportManager.b Self, System.Reflection.MemberInfo ACode)
+    public static System.String MethodName(TLraCOM_ReportManager.MetaClass Self, System.Reflection.MemberInfo ACode)
     {
       return Borland.Delphi.TObjectHelper.MethodName((TClass) Self, ACode);
     }
