@@ -187,9 +187,9 @@ namespace AnalysisServerCOM_IMP.Units {
         }
         
         public static void LogCallbackFunc(System.String LogMsg) {
-            var result_PCLogger = PCLoggerFactory.TPCLoggerSingleton.GetInstance(PCLoggerFactory.TPCLoggerSingleton.TPCLoggerEntity.entSDK, @PCLOGGER_FOLDER_NAME);
-            if(result_PCLogger != null)
-                result_PCLogger.Log(RCW_PCLogger.LogLevel.CONST_Info, LogMsg, "", -1);
+            var Logger = PCLoggerFactory.TPCLoggerSingleton.GetInstance(PCLoggerFactory.TPCLoggerSingleton.TPCLoggerEntity.entSDK, PCLOGGER_FOLDER_NAME);
+            if(Logger != null)
+                Logger.Log(RCW_PCLogger.LogLevel.CONST_Info, LogMsg, "", -1);
         }
         
 		public static void ThisClassStaticConstructor() {

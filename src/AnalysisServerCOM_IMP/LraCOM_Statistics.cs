@@ -310,7 +310,7 @@ namespace AnalysisServerCOM_IMP
         public TLra_Statistics(TLraCOM_ReportManager AReportManager)
         {
 
-            m_pLogger = TPCLoggerSingleton.GetInstance(TPCLoggerSingleton.DEF_LOG_FILE_FOLDER, "AnalysisServerCOM");
+            m_pLogger = TPCLoggerSingleton.GetInstance(TPCLoggerSingleton.TPCLoggerEntity.entSDK, AnalysisServerCOM_IMP.Units.AnalysisServerCOM_IMP.PCLOGGER_FOLDER_NAME);
             try
             {
                 m_pLogger.Log(LogLevel.INFO, "TLra_Statistics.Create has entered.");

@@ -1072,7 +1072,7 @@ namespace AnalysisServerCOM_IMP
 		{
 			Lra_Functions.g_LogFunc = AnalysisServerCOM_IMP.Units.AnalysisServerCOM_IMP.LogCallbackFunc;
 			m_bIsFullyInited = false;
-			m_pLogger = PCLoggerFactory.TPCLoggerSingleton.GetInstance("AnalysisServerCOM");
+			m_pLogger = PCLoggerFactory.TPCLoggerSingleton.GetInstance(PCLoggerFactory.TPCLoggerSingleton.TPCLoggerEntity.entSDK, AnalysisServerCOM_IMP.Units.AnalysisServerCOM_IMP.PCLOGGER_FOLDER_NAME);
 			
 			try
 			{

@@ -1539,7 +1539,7 @@ namespace AnalysisServerCOM_IMP
 
     public TLraCOM_Report()
     {
-      m_pLogger = PCLoggerFactory.TPCLoggerSingleton.GetInstance(PCLoggerFactory.TPCLoggerSingleton.TPCLoggerEntity.entSDK, "AnalysisServerCOM");
+      m_pLogger = PCLoggerFactory.TPCLoggerSingleton.GetInstance(PCLoggerFactory.TPCLoggerSingleton.TPCLoggerEntity.entSDK, AnalysisServerCOM_IMP.Units.AnalysisServerCOM_IMP.PCLOGGER_FOLDER_NAME);
       m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.Create has entered.", "", -1);
       m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.Create has finished.", "", -1);
     }

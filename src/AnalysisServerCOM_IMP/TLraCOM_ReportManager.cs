@@ -507,7 +507,7 @@ namespace AnalysisServerCOM_IMP
     {
       // This flag is used in the destructor, in case the constructor exits with exeption, so the
       // instances of the controls which were not created, will not be attampted to be freed
-      m_pLogger = global::PCLoggerFactory.TPCLoggerSingleton.GetInstance(global::PCLoggerFactory.TPCLoggerSingleton.TPCLoggerEntity.entSDK, "AnalysisServerCOM");
+      m_pLogger = global::PCLoggerFactory.TPCLoggerSingleton.GetInstance(global::PCLoggerFactory.TPCLoggerSingleton.TPCLoggerEntity.entSDK, global::AnalysisServerCOM_IMP.Units.AnalysisServerCOM_IMP.PCLOGGER_FOLDER_NAME);
 
       try
       {

@@ -152,7 +152,7 @@ namespace AnalysisServerCOM_IMP
 
 		public TLraCOM_Result()
 		{
-			m_pLogger = PCLoggerFactory.TPCLoggerSingleton.GetInstance(PCLoggerFactory.TPCLoggerSingleton.LoggerDefaultRunID, "AnalysisServerCOM");
+			m_pLogger = PCLoggerFactory.TPCLoggerSingleton.GetInstance(PCLoggerFactory.TPCLoggerSingleton.TPCLoggerEntity.entSDK, AnalysisServerCOM_IMP.Units.AnalysisServerCOM_IMP.PCLOGGER_FOLDER_NAME);
 			try
 			{
 				m_pLogger.Log(LogLevel.LOG_DEBUG, @"TLraCOM_Result.Create has entered.", "", -1);

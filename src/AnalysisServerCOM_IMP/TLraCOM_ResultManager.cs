@@ -162,7 +162,7 @@ namespace AnalysisServerCOM_IMP
 		public TLraCOM_ResultManager()
 		{
 			m_bIsFullyInited = false;
-			m_pLogger = PCLoggerFactory.TPCLoggerSingleton.GetInstance(PCLoggerFactory.TPCLoggerSingleton.LoggerDefaultRunID, "AnalysisServerCOM");
+			m_pLogger = PCLoggerFactory.TPCLoggerSingleton.GetInstance(PCLoggerFactory.TPCLoggerSingleton.TPCLoggerEntity.entSDK, AnalysisServerCOM_IMP.Units.AnalysisServerCOM_IMP.PCLOGGER_FOLDER_NAME);
 
 			try
 			{

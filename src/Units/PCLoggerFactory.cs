@@ -10,9 +10,6 @@ namespace PCLoggerFactory
 	{
 		public enum TPCLoggerEntity { entSDK }
 
-		public const TPCLoggerEntity LoggerDefaultRunID = TPCLoggerEntity.entSDK;
-		public const TPCLoggerEntity DEF_LOG_FILE_FOLDER = TPCLoggerEntity.entSDK;
-
 		private static readonly Dictionary<string, TPCLoggerSingleton> m_Instances = new Dictionary<string, TPCLoggerSingleton>();
 		private readonly string m_LogFile;
 
@@ -23,9 +20,7 @@ namespace PCLoggerFactory
 			m_LogFile = Path.Combine(Dir, AFolderName + ".log");
 		}
 
-		public static TPCLoggerSingleton GetInstance(TPCLoggerEntity AEntity, string AFolderName) => GetInstance(AFolderName);
-
-		public static TPCLoggerSingleton GetInstance(string AFolderName)
+		public static TPCLoggerSingleton GetInstance(TPCLoggerEntity AEntity, string AFolderName)
 		{
 			lock (m_Instances)
 			{
