@@ -161,8 +161,7 @@ namespace AnalysisServerCOM_IMP
 			}
 			catch (Exception E)
 			{
-				Exception z = E;
-				m_pLogger.Log(LogLevel.LOG_ERROR, @"TLraCOM_Result.Create cannot be performed. Error description is " + z.Message, "", -1);
+				m_pLogger.Log(LogLevel.LOG_ERROR, @"TLraCOM_Result.Create cannot be performed. Error description is " + E.Message, "", -1);
 				throw;
 			}
 		}

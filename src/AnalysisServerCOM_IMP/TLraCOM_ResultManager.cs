@@ -27,8 +27,6 @@ namespace AnalysisServerCOM_IMP
 		protected internal object AddLra_Result([In] string ResultPath)
 		{
 			object result;
-			Exception z = default;
-			Exception aa;
 			m_pLogger.Log(LogLevel.LOG_DEBUG, @"TLraCOM_ResultManager.AddLra_Result has entered. Result path is " + ResultPath, "", -1);
 			try
 			{
@@ -52,13 +50,12 @@ namespace AnalysisServerCOM_IMP
 			}
 			catch (Exception E)
 			{
-				aa = E; 
-				z = new Exception(sysutils.Format(COMstrings.Units.COMstrings.FAILED_TO_ANALYZE, new object[] {
-										 ResultPath, Lra_Functions.Units.Lra_Functions.GetLocalMachineName(), aa.Message
-								 }), aa);
-				m_pLogger.Log(LogLevel.LOG_ERROR, @"TLraCOM_ResultManager.AddLra_Result cannot be performed. Error description is " + z.Message, "", -1);
+				Exception AnalyzeError = new Exception(sysutils.Format(COMstrings.Units.COMstrings.FAILED_TO_ANALYZE, new object[] {
+										 ResultPath, Lra_Functions.Units.Lra_Functions.GetLocalMachineName(), E.Message
+								 }), E);
+				m_pLogger.Log(LogLevel.LOG_ERROR, @"TLraCOM_ResultManager.AddLra_Result cannot be performed. Error description is " + AnalyzeError.Message, "", -1);
 				result = null;
-				throw z;
+				throw AnalyzeError;
 			}
 		}
 		object ILra_ResultManager.AddLra_Result(string ResultPath)
@@ -110,8 +107,7 @@ namespace AnalysisServerCOM_IMP
 			}
 			catch (Exception E)
 			{
-				Exception z = E;
-				m_pLogger.Log(LogLevel.LOG_ERROR, @"TLraCOM_ResultManager.DeleteLra_Result cannot be performed. Error description is " + z.Message, "", -1);
+				m_pLogger.Log(LogLevel.LOG_ERROR, @"TLraCOM_ResultManager.DeleteLra_Result cannot be performed. Error description is " + E.Message, "", -1);
 				throw;
 			}
 		}
@@ -131,8 +127,7 @@ namespace AnalysisServerCOM_IMP
 			}
 			catch (Exception E)
 			{
-				Exception z = E;
-				m_pLogger.Log(LogLevel.LOG_ERROR, @"TLraCOM_ResultManager.CancelDataImport cannot be performed. Error description is " + z.Message, "", -1);
+				m_pLogger.Log(LogLevel.LOG_ERROR, @"TLraCOM_ResultManager.CancelDataImport cannot be performed. Error description is " + E.Message, "", -1);
 				throw;
 			}
 		}
@@ -209,8 +204,7 @@ namespace AnalysisServerCOM_IMP
 			}
 			catch (Exception E)
 			{
-				Exception z = E;
-				m_pLogger.Log(LogLevel.LOG_ERROR, @"TLraCOM_ResultManager.Create cannot be performed. Error description is " + z.Message, "", -1);
+				m_pLogger.Log(LogLevel.LOG_ERROR, @"TLraCOM_ResultManager.Create cannot be performed. Error description is " + E.Message, "", -1);
 				throw;
 			}
 		}
@@ -219,7 +213,6 @@ namespace AnalysisServerCOM_IMP
 		{
 			if (!Disposed_)
 			{
-				Exception z = default;
 				try
 				{
 					m_pLogger.Log(LogLevel.LOG_DEBUG, @"TLraCOM_ResultManager.Destroy has entered.", "", -1);
@@ -240,8 +233,7 @@ namespace AnalysisServerCOM_IMP
 				}
 				catch (Exception E)
 				{
-					 z = E;
-					m_pLogger.Log(LogLevel.LOG_ERROR, @"TLraCOM_ResultManager.Destroy cannot be performed. Error description is " + z.Message, "", -1);
+					m_pLogger.Log(LogLevel.LOG_ERROR, @"TLraCOM_ResultManager.Destroy cannot be performed. Error description is " + E.Message, "", -1);
 					throw;
 				}
 				Disposed_ = true;
