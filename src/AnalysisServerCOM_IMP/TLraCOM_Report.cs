@@ -55,11 +55,10 @@ namespace AnalysisServerCOM_IMP
 
           m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.ApplyFilter has finished.", "", -1);
         }
-        catch (Exception e_)
+        catch (Exception E)
         {
-          Exception TheError = e_;
           result = unchecked((int)0x80004005);
-          m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.ApplyFilter cannot be performed, returns E_FAIL. Error description is " + TheError.Message, "", -1);
+          m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.ApplyFilter cannot be performed, returns E_FAIL. Error description is " + E.Message, "", -1);
         }
         finally
         {
@@ -128,10 +127,9 @@ namespace AnalysisServerCOM_IMP
         m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.GetGraphAsJPEG has finished.", "", -1);
         return result;
       }
-      catch (Exception e_)
+      catch (Exception E)
       {
-        Exception TheError = e_;
-        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.GetGraphAsJPEG cannot be performed. Error description is " + TheError.Message, "", -1);
+        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.GetGraphAsJPEG cannot be performed. Error description is " + E.Message, "", -1);
         throw;
       }
     }
@@ -160,24 +158,23 @@ namespace AnalysisServerCOM_IMP
           return Result1;
         }
 
-        Chart.TChart ByVCheck = m_TabView.GetMainChart();
+        Chart.TChart MainChart = m_TabView.GetMainChart();
         int Result;
-        if (!(ByVCheck.get_Series(0) is Series.TPieSeries))
+        if (!(MainChart.get_Series(0) is Series.TPieSeries))
         {
-          Result = (int)ByVCheck.get_Series(index).SeriesColor;
+          Result = (int)MainChart.get_Series(index).SeriesColor;
         }
         else
         {
-          Result = (int)ByVCheck.get_Series(0).get_ValueColor(index);
+          Result = (int)MainChart.get_Series(0).get_ValueColor(index);
         }
 
         m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.GetMeasurementColor has finished. It returns " + SysUtils.IntToStr(Result), "", -1);
         return Result;
       }
-      catch (Exception e_)
+      catch (Exception E)
       {
-        Exception TheError = e_;
-        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.GetMeasurementColor cannot be performed. Error description is " + TheError.Message, "", -1);
+        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.GetMeasurementColor cannot be performed. Error description is " + E.Message, "", -1);
         throw;
       }
     }
@@ -197,24 +194,23 @@ namespace AnalysisServerCOM_IMP
           return Result1;
         }
 
-        Chart.TChart ByVCheck = m_TabView.GetMainChart();
+        Chart.TChart MainChart = m_TabView.GetMainChart();
         int Result;
-        if (!(ByVCheck.get_Series(0) is Series.TPieSeries))
+        if (!(MainChart.get_Series(0) is Series.TPieSeries))
         {
-          Result = ByVCheck.SeriesCount();
+          Result = MainChart.SeriesCount();
         }
         else
         {
-          Result = ByVCheck.get_Series(0).YValues.Count;
+          Result = MainChart.get_Series(0).YValues.Count;
         }
 
         m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.GetMeasurementCount has finished. It returns " + SysUtils.IntToStr(Result), "", -1);
         return Result;
       }
-      catch (Exception e_)
+      catch (Exception E)
       {
-        Exception TheError = e_;
-        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.GetMeasurementCount cannot be performed. Error description is " + TheError.Message, "", -1);
+        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.GetMeasurementCount cannot be performed. Error description is " + E.Message, "", -1);
         throw;
       }
     }
@@ -234,24 +230,23 @@ namespace AnalysisServerCOM_IMP
           return Result1;
         }
 
-        Chart.TChart ByVCheck = m_TabView.GetMainChart();
+        Chart.TChart MainChart = m_TabView.GetMainChart();
         string Result;
-        if (!(ByVCheck.get_Series(0) is Series.TPieSeries))
+        if (!(MainChart.get_Series(0) is Series.TPieSeries))
         {
-          Result = ByVCheck.get_Series(index).Title;
+          Result = MainChart.get_Series(index).Title;
         }
         else
         {
-          Result = ByVCheck.get_Series(0).get_XLabel(index);
+          Result = MainChart.get_Series(0).get_XLabel(index);
         }
 
         m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.GetMeasurementName has finished. It returns " + Result, "", -1);
         return Result;
       }
-      catch (Exception e_)
+      catch (Exception E)
       {
-        Exception TheError = e_;
-        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.GetMeasurementName cannot be performed. Error description is " + TheError.Message, "", -1);
+        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.GetMeasurementName cannot be performed. Error description is " + E.Message, "", -1);
         throw;
       }
     }
@@ -271,11 +266,11 @@ namespace AnalysisServerCOM_IMP
           return Result1;
         }
 
-        Chart.TChart ByVCheck = m_TabView.GetMainChart();
+        Chart.TChart MainChart = m_TabView.GetMainChart();
         int Result;
-        if (!(ByVCheck.get_Series(0) is Series.TPieSeries))
+        if (!(MainChart.get_Series(0) is Series.TPieSeries))
         {
-          Result = ByVCheck.get_Series(index).Active ? 1 : 0;
+          Result = MainChart.get_Series(index).Active ? 1 : 0;
         }
         else
         {
@@ -285,10 +280,9 @@ namespace AnalysisServerCOM_IMP
         m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.IsMeasurementShown has finished. It returns " + SysUtils.IntToStr(Result), "", -1);
         return Result;
       }
-      catch (Exception e_)
+      catch (Exception E)
       {
-        Exception TheError = e_;
-        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.IsMeasurementShown cannot be performed. Error description is " + TheError.Message, "", -1);
+        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.IsMeasurementShown cannot be performed. Error description is " + E.Message, "", -1);
         throw;
       }
     }
@@ -310,11 +304,11 @@ namespace AnalysisServerCOM_IMP
           return Result1;
         }
 
-        Chart.TChart ByVCheck = m_TabView.GetMainChart();
+        Chart.TChart MainChart = m_TabView.GetMainChart();
         int Result;
-        if (!(ByVCheck.get_Series(0) is Series.TPieSeries))
+        if (!(MainChart.get_Series(0) is Series.TPieSeries))
         {
-          ByVCheck.get_Series(index).Active = ShowIt != 0;
+          MainChart.get_Series(index).Active = ShowIt != 0;
           Result = 0;
         }
         else
@@ -326,10 +320,9 @@ namespace AnalysisServerCOM_IMP
         m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.ShowMeasurement has finished.", "", -1);
         return Result;
       }
-      catch (Exception e_)
+      catch (Exception E)
       {
-        Exception TheError = e_;
-        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.ShowMeasurement cannot be performed. Error description is " + TheError.Message, "", -1);
+        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.ShowMeasurement cannot be performed. Error description is " + E.Message, "", -1);
         throw;
       }
     }
@@ -361,10 +354,9 @@ namespace AnalysisServerCOM_IMP
         m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.CanHideMeasurements has finished. It returns " + SysUtils.IntToStr(Result), "", -1);
         return Result;
       }
-      catch (Exception e_)
+      catch (Exception E)
       {
-        Exception TheError = e_;
-        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.CanHideMeasurements cannot be performed. Error description is " + TheError.Message, "", -1);
+        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.CanHideMeasurements cannot be performed. Error description is " + E.Message, "", -1);
         throw;
       }
     }
@@ -499,10 +491,9 @@ namespace AnalysisServerCOM_IMP
         m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.GetGranularity has finished.", "", -1);
         return result;
       }
-      catch (Exception e_)
+      catch (Exception E)
       {
-        Exception TheError = e_;
-        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.GetGranularity cannot be performed. Error description is " + TheError.Message, "", -1);
+        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.GetGranularity cannot be performed. Error description is " + E.Message, "", -1);
         throw;
       }
     }
@@ -555,10 +546,9 @@ namespace AnalysisServerCOM_IMP
 
         m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.SetGranularity has finished.", "", -1);
       }
-      catch (Exception e_)
+      catch (Exception E)
       {
-        Exception TheError = e_;
-        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.SetGranularity cannot be performed. Error description is " + TheError.Message, "", -1);
+        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.SetGranularity cannot be performed. Error description is " + E.Message, "", -1);
         throw;
       }
       return result;
@@ -585,10 +575,9 @@ namespace AnalysisServerCOM_IMP
 
         m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.GetNotes has finished. It returns empty string.", "", -1);
       }
-      catch (Exception e_)
+      catch (Exception E)
       {
-        Exception TheError = e_;
-        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.GetNotes cannot be performed. Error description is " + TheError.Message, "", -1);
+        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.GetNotes cannot be performed. Error description is " + E.Message, "", -1);
         throw;
       }
 
@@ -615,25 +604,24 @@ namespace AnalysisServerCOM_IMP
         m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.IsXElapsedTime has entered.", "", -1);
         if (m_TabView.HasChartDocument() && !m_TabView.GetChartDocument().GetChartDataObject().NoData && m_TabView.GetChartDocument().GetChartDataObject().get_SeriesInfo(0) != null)
         {
-          int SeriesInfoTmp;
+          int XIsElapsedTime;
           if (!m_TabView.GetChartDocument().GetChartDataObject().get_SeriesInfo(0).HasContinuousAxis || !m_TabView.GetChartDocument().GetChartDataObject().get_SeriesInfo(0).HasTimeBasedXAxis)
           {
-            SeriesInfoTmp = 0;
+            XIsElapsedTime = 0;
           }
           else
           {
-            SeriesInfoTmp = 1;
+            XIsElapsedTime = 1;
           }
 
-          Result = (Borland.Delphi.WordBool)(-(SeriesInfoTmp != 0 ? 1 : 0));
+          Result = (Borland.Delphi.WordBool)(-(XIsElapsedTime != 0 ? 1 : 0));
         }
 
         m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.IsXElapsedTime has finished.", "", -1);
       }
-      catch (Exception e_)
+      catch (Exception E)
       {
-        Exception TheError = e_;
-        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.IsXElapsedTime cannot be performed. Error description is " + TheError.Message, "", -1);
+        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.IsXElapsedTime cannot be performed. Error description is " + E.Message, "", -1);
         throw;
       }
 
@@ -656,10 +644,9 @@ namespace AnalysisServerCOM_IMP
         m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.SetNotes has finished.", "", -1);
         return result;
       }
-      catch (Exception e_)
+      catch (Exception E)
       {
-        Exception TheError = e_;
-        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.SetNotes cannot be performed. Error description is " + TheError.Message, "", -1);
+        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.SetNotes cannot be performed. Error description is " + E.Message, "", -1);
         throw;
       }
     }
@@ -670,7 +657,7 @@ namespace AnalysisServerCOM_IMP
     [return: HRESULT]
     protected internal virtual int ZoomX(int from, int to_)
     {
-      int ZoomX_result = default;
+      int Result = default;
       double StartTime = default, EndTime = default, TimeLength = default;
       LraSeries.TLra_SeriesInfo[] SeriesInfoArray = null;
       try
@@ -679,14 +666,14 @@ namespace AnalysisServerCOM_IMP
         if (!(m_TabView.HasChartDocument()))
         {
           m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.ZoomX is exiting. (NOT m_TabView.HasChartDocument).", "", -1);
-          return ZoomX_result;
+          return Result;
         }
 
         StartTime = 0;
         EndTime = 0;
         if (m_TabView is LraSingleChartFrm.TLra_SingleChartForm)
         {
-          EndTime = ((LraSingleChartFrm.TLra_SingleChartForm)(object)m_TabView).m_SeriesInfo.MaxOriginXVal;
+          EndTime = ((LraSingleChartFrm.TLra_SingleChartForm)m_TabView).m_SeriesInfo.MaxOriginXVal;
           m_TabView.GetMainChart().UndoZoom();
         }
         else
@@ -694,7 +681,7 @@ namespace AnalysisServerCOM_IMP
           if (m_TabView is LraOverlayForm.TLra_OverlayChartForm)
           {
             m_TabView.GetMainChart().UndoZoom();
-            SeriesInfoArray = ((LraOverlayForm.TLra_OverlayChartForm)(object)m_TabView).GetTheSeriesInfoArray();
+            SeriesInfoArray = ((LraOverlayForm.TLra_OverlayChartForm)m_TabView).GetTheSeriesInfoArray();
             LraSeries.TLra_SeriesInfo SeriesInfo;
             int index, stop;
             index = 0;
@@ -731,7 +718,7 @@ namespace AnalysisServerCOM_IMP
           TimeLength = (double)MChartRect.Right - (double)MChartRect.Left;
           if (!(EndTime == StartTime))
           {
-            if ((double)to_ != (double)EndTime || (double)from != (double)StartTime)
+            if (to_ != EndTime || from != StartTime)
             {
               TimeLength = (TimeLength / (EndTime - StartTime));
               MChartRect.Right = (int)((long)MChartRect.Left + (long)Math.Truncate(to_ * TimeLength) + 1);
@@ -741,14 +728,13 @@ namespace AnalysisServerCOM_IMP
           }
         }
 
-        ZoomX_result = 0;
+        Result = 0;
         m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.ZoomX has finished.", "", -1);
-        return ZoomX_result;
+        return Result;
       }
-      catch (Exception e_)
+      catch (Exception E)
       {
-        Exception TheError = e_;
-        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.ZoomX cannot be performed. Error description is " + TheError.Message, "", -1);
+        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.ZoomX cannot be performed. Error description is " + E.Message, "", -1);
         throw;
       }
     }
@@ -759,23 +745,23 @@ namespace AnalysisServerCOM_IMP
     [return: HRESULT]
     protected internal int GetStartEndTime(out int startT, out int endT)
     {
-      int PrivateResult = default;
+      int Result = default;
       try
       {
         m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.GetStartEndTime has entered.", "", -1);
         startT = -1;
         endT = -1;
-        if (!((object)m_TabView is LraChartForm.TLra_ChartForm))
+        if (!(m_TabView is LraChartForm.TLra_ChartForm))
         {
           m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.GetStartEndTime is exiting. (NOT (m_TabView is TLra_ChartForm)).", "", -1);
-          return PrivateResult;
+          return Result;
         }
 
         if (m_TabView.GetMainChart().get_Series(0).XValues.DateTime)
         {
           if (m_TabView is LraSingleChartFrm.TLra_SingleChartForm)
           {
-            endT = (int)((long)((LraSingleChartFrm.TLra_SingleChartForm)(object)m_TabView).m_SeriesInfo.MaxOriginXVal);
+            endT = (int)((long)((LraSingleChartFrm.TLra_SingleChartForm)m_TabView).m_SeriesInfo.MaxOriginXVal);
             startT = 0;
           }
           else
@@ -785,7 +771,7 @@ namespace AnalysisServerCOM_IMP
               LraSeries.TLra_SeriesInfo SeriesInfo;
               LraSeries.TLra_SeriesInfo[] SeriesInfoArray;
               int index, stop;
-              SeriesInfoArray = ((LraOverlayForm.TLra_OverlayChartForm)(object)m_TabView).GetTheSeriesInfoArray();
+              SeriesInfoArray = ((LraOverlayForm.TLra_OverlayChartForm)m_TabView).GetTheSeriesInfoArray();
               index = 0;
               if (SeriesInfoArray != null)
               {
@@ -801,7 +787,7 @@ namespace AnalysisServerCOM_IMP
                 do
                 {
                   SeriesInfo = SeriesInfoArray[index];
-                  if ((double)endT < SeriesInfo.MaxOriginXVal)
+                  if (endT < SeriesInfo.MaxOriginXVal)
                   {
                     endT = (int)((long)SeriesInfo.MaxOriginXVal);
                     startT = 0;
@@ -815,14 +801,13 @@ namespace AnalysisServerCOM_IMP
           }
         }
 
-        PrivateResult = 0;
+        Result = 0;
         m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.GetStartEndTime has finished.", "", -1);
-        return PrivateResult;
+        return Result;
       }
-      catch (Exception e_)
+      catch (Exception E)
       {
-        Exception TheError = e_;
-        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.GetStartEndTime cannot be performed. Error description is " + TheError.Message, "", -1);
+        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.GetStartEndTime cannot be performed. Error description is " + E.Message, "", -1);
         throw;
       }
     }
@@ -859,10 +844,9 @@ namespace AnalysisServerCOM_IMP
 
         m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.GetCustomData has finished. It returns " + Result, "", -1);
       }
-      catch (Exception e_)
+      catch (Exception E)
       {
-        Exception TheError = e_;
-        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.GetCustomData cannot be performed. Error description is " + TheError.Message, "", -1);
+        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.GetCustomData cannot be performed. Error description is " + E.Message, "", -1);
         throw;
       }
 
@@ -884,10 +868,9 @@ namespace AnalysisServerCOM_IMP
 
         m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.SetCustomData has finished.", "", -1);
       }
-      catch (Exception e_)
+      catch (Exception E)
       {
-        Exception TheError = e_;
-        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.SetCustomData cannot be performed. Error description is " + TheError.Message, "", -1);
+        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.SetCustomData cannot be performed. Error description is " + E.Message, "", -1);
         throw;
       }
     }
@@ -909,10 +892,9 @@ namespace AnalysisServerCOM_IMP
 
         m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.Get3DPercent has finished. It returns " + SysUtils.IntToStr(result), "", -1);
       }
-      catch (Exception e_)
+      catch (Exception E)
       {
-        Exception TheError = e_;
-        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.Get3DPercent cannot be performed. Error description is " + TheError.Message, "", -1);
+        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.Get3DPercent cannot be performed. Error description is " + E.Message, "", -1);
         throw;
       }
 
@@ -931,7 +913,7 @@ namespace AnalysisServerCOM_IMP
         {
           if (m_TabView.HasChartDocument())
           {
-            ((LraChart.TLra_ChartTemplate)(m_TabView.GetChartDocument())).View3D = true;
+            m_TabView.GetChartDocument().View3D = true;
           }
 
           if (m_TabView.HasMainChart())
@@ -944,7 +926,7 @@ namespace AnalysisServerCOM_IMP
         {
           if (m_TabView.HasChartDocument())
           {
-            ((LraChart.TLra_ChartTemplate)(m_TabView.GetChartDocument())).View3D = false;
+            m_TabView.GetChartDocument().View3D = false;
           }
 
           if (m_TabView.HasMainChart())
@@ -955,10 +937,9 @@ namespace AnalysisServerCOM_IMP
 
         m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.Set3DPercent has finished.", "", -1);
       }
-      catch (Exception e_)
+      catch (Exception E)
       {
-        Exception TheError = e_;
-        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.Set3DPercent cannot be performed. Error description is " + TheError.Message, "", -1);
+        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.Set3DPercent cannot be performed. Error description is " + E.Message, "", -1);
         throw;
       }
     }
@@ -973,7 +954,7 @@ namespace AnalysisServerCOM_IMP
         m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.SetGraphTitle has entered. NewTitle is " + bsNewTitle, "", -1);
         if (m_TabView.HasChartDocument())
         {
-          ((LraChart.TLra_Document)m_TabView.GetChartDocument()).ChartTitle = bsNewTitle;
+          m_TabView.GetChartDocument().ChartTitle = bsNewTitle;
         }
 
         if (m_TabView.HasMainChart())
@@ -984,10 +965,9 @@ namespace AnalysisServerCOM_IMP
 
         m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.SetGraphTitle has finished.", "", -1);
       }
-      catch (Exception e_)
+      catch (Exception E)
       {
-        Exception TheError = e_;
-        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.SetGraphTitle cannot be performed. Error description is " + TheError.Message, "", -1);
+        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.SetGraphTitle cannot be performed. Error description is " + E.Message, "", -1);
         throw;
       }
     }
@@ -1027,14 +1007,14 @@ namespace AnalysisServerCOM_IMP
             return result;
           }
 
-          string VarTempString;
+          string PngFileName;
           if (!string.IsNullOrEmpty(Workarounds.Units.Workarounds.AnsiStrPos(FileName, ".png")))
           {
-            VarTempString = FileName;
+            PngFileName = FileName;
           }
           else
           {
-            VarTempString = FileName + ".png";
+            PngFileName = FileName + ".png";
           }
 
           JPEGWorkarounds.TTypedImage ImgPng = m_TabView.GetImgAsPNG(Width, Height);
@@ -1048,12 +1028,11 @@ namespace AnalysisServerCOM_IMP
           {
             try
             {
-              ImgPng.SaveToFile(VarTempString, System.Drawing.Imaging.ImageFormat.Png);
+              ImgPng.SaveToFile(PngFileName, System.Drawing.Imaging.ImageFormat.Png);
             }
-            catch (Exception e_)
+            catch (Exception E)
             {
-              Exception TheError = e_;
-              m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.GetGraphAsPng ERROR. Cannot save to file. Error:" + TheError.Message + " FileName:" + FileName + " (Returns S_OK;)", "", -1);
+              m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.GetGraphAsPng ERROR. Cannot save to file. Error:" + E.Message + " FileName:" + FileName + " (Returns S_OK;)", "", -1);
               return result;
             }
           }
@@ -1077,11 +1056,10 @@ namespace AnalysisServerCOM_IMP
 
         m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.GetGraphAsPng has finished.", "", -1);
       }
-      catch (Exception e_)
+      catch (Exception E)
       {
-        Exception TheError = e_;
         result = unchecked((int)0x80004005);
-        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.GetGraphAsPng cannot be performed, returns E_FAIL. Error description is " + TheError.Message, "", -1);
+        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.GetGraphAsPng cannot be performed, returns E_FAIL. Error description is " + E.Message, "", -1);
       }
 
       return result;
@@ -1136,11 +1114,10 @@ namespace AnalysisServerCOM_IMP
           m_TabView.GetMainChart().Refresh();
           m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.SetGraphColors has finished.", "", -1);
         }
-        catch (Exception e_)
+        catch (Exception E)
         {
-          Exception TheError = e_;
           result = unchecked((int)0x80004005);
-          m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.SetGraphColors cannot be performed, returns E_FAIL. Error description is " + TheError.Message, "", -1);
+          m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.SetGraphColors cannot be performed, returns E_FAIL. Error description is " + E.Message, "", -1);
         }
       }
 
@@ -1152,15 +1129,15 @@ namespace AnalysisServerCOM_IMP
     }
     protected internal int ReverseRGB(int InRGB)
     {
-      int ReverseRGB_result = default, TmpRGB = default;
+      int Result = default, TmpRGB = default;
       try
       {
         m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.ReverseRGB has entered. InRGB is " + SysUtils.IntToStr(InRGB), "", -1);
-        ReverseRGB_result = 0;
+        Result = 0;
         if (InRGB < 0 || InRGB > 16777215)
         {
-          m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.ReverseRGB is exiting. (InRGB < 0) or (InRGB > 16777215). It returns " + SysUtils.IntToStr(ReverseRGB_result), "", -1);
-          return ReverseRGB_result;
+          m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.ReverseRGB is exiting. (InRGB < 0) or (InRGB > 16777215). It returns " + SysUtils.IntToStr(Result), "", -1);
+          return Result;
         }
 
         TmpRGB = InRGB;
@@ -1169,28 +1146,27 @@ namespace AnalysisServerCOM_IMP
         TmpRGB = TmpRGB / 256;
         G = TmpRGB % 256;
         R = TmpRGB / 256;
-        ReverseRGB_result = R + 256 * G + 65536 * B;
-        m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.ReverseRGB has finished. It returns " + SysUtils.IntToStr(ReverseRGB_result), "", -1);
+        Result = R + 256 * G + 65536 * B;
+        m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.ReverseRGB has finished. It returns " + SysUtils.IntToStr(Result), "", -1);
       }
-      catch (Exception e_)
+      catch (Exception E)
       {
-        Exception TheError = e_;
-        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.ReverseRGB cannot be performed. Error description is " + TheError.Message, "", -1);
+        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.ReverseRGB cannot be performed. Error description is " + E.Message, "", -1);
         throw;
       }
-      return ReverseRGB_result;
+      return Result;
     }
     protected internal double GetScaleForMeasurement([In] string Name)
     {
-      int jj;
-      bool TempBool;
+      int stop1;
+      bool Found;
       double result;
       LraSeries.TScaleStruct ScaleStruct;
       try
       {
         m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.GetScaleForMeasurement has entered. Name is " + Name, "", -1);
         result = -1;
-        TempBool = false;
+        Found = false;
         if (!(m_TabView.HasChartDocument()))
         {
           m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.GetScaleForMeasurement is exiting. (NOT m_TabView.HasChartDocument). It returns " + SysUtils.FloatToStr(result), "", -1);
@@ -1213,28 +1189,28 @@ namespace AnalysisServerCOM_IMP
         {
           do
           {
-            LraSeries.TLra_SeriesInfo SeriesInfoTmp = m_TabView.GetChartDocument().GetChartDataObject().get_SeriesInfo(index);
+            LraSeries.TLra_SeriesInfo SeriesInfo = m_TabView.GetChartDocument().GetChartDataObject().get_SeriesInfo(index);
             int index1;
             index1 = 0;
-            jj = SeriesInfoTmp.GetSeriesCount() - 1;
-            if (jj >= index1)
+            stop1 = SeriesInfo.GetSeriesCount() - 1;
+            if (stop1 >= index1)
             {
               do
               {
-                if ((((ValuesData.TLra_Values)(SeriesInfoTmp.GetSeries(index1))).Title ?? "") == (Name ?? ""))
+                if ((SeriesInfo.GetSeries(index1).Title ?? "") == (Name ?? ""))
                 {
-                  ScaleStruct = SeriesInfoTmp.SeriesList.get_Items(index1).SeriesScale;
+                  ScaleStruct = SeriesInfo.SeriesList.get_Items(index1).SeriesScale;
                   result = ScaleStruct.Scale;
-                  TempBool = true;
+                  Found = true;
                   break;
                 }
 
                 index1++;
               }
-              while (index1 <= jj);
+              while (index1 <= stop1);
             }
 
-            if (TempBool)
+            if (Found)
             {
               break;
             }
@@ -1246,10 +1222,9 @@ namespace AnalysisServerCOM_IMP
 
         m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.GetScaleForMeasurement has finished. It returns " + SysUtils.FloatToStr(result), "", -1);
       }
-      catch (Exception e_)
+      catch (Exception E)
       {
-        Exception TheError = e_;
-        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.GetScaleForMeasurement cannot be performed. Error description is " + TheError.Message, "", -1);
+        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.GetScaleForMeasurement cannot be performed. Error description is " + E.Message, "", -1);
         throw;
       }
 
@@ -1263,17 +1238,17 @@ namespace AnalysisServerCOM_IMP
     protected internal int SetScaleForMeasurement([In] string Name, double Scale)
     {
       m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.SetScaleForMeasurement has entered. Name is " + Name, "", -1);
-      int jj;
-      LraSeries.TLra_SeriesInfo SeriesInfoTmp;
-      int SeriesNumber, END_;
+      int stop1;
+      LraSeries.TLra_SeriesInfo SeriesInfo;
+      int SeriesNumber, Result;
       if (Scale <= 0)
       {
-        END_ = unchecked((int)0x80004005);
+        Result = unchecked((int)0x80004005);
         m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.SetScaleForMeasurement is exiting. (Scale <= 0). Returns E_FAIL.", "", -1);
       }
       else
       {
-        END_ = 0;
+        Result = 0;
         if (!(m_TabView.HasChartDocument()))
         {
           m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.SetScaleForMeasurement is exiting. (NOT m_TabView.HasChartDocument). Returns S_OK.", "", -1);
@@ -1307,17 +1282,17 @@ namespace AnalysisServerCOM_IMP
               {
                 do
                 {
-                  SeriesInfoTmp = m_TabView.GetChartDocument().GetChartDataObject().get_SeriesInfo(index);
+                  SeriesInfo = m_TabView.GetChartDocument().GetChartDataObject().get_SeriesInfo(index);
                   index1 = 0;
-                  jj = SeriesInfoTmp.GetSeriesCount() - 1;
-                  if (jj >= index1)
+                  stop1 = SeriesInfo.GetSeriesCount() - 1;
+                  if (stop1 >= index1)
                   {
                     do
                     {
-                      if ((((ValuesData.TLra_Values)(SeriesInfoTmp.GetSeries(index1))).Title ?? "") == (Name ?? ""))
+                      if ((SeriesInfo.GetSeries(index1).Title ?? "") == (Name ?? ""))
                       {
-                        SeriesInfoTmp.SetScaleForSeries(index1, Scale);
-                        SeriesInfoTmp.GetSeries(index1).ValuesToChartSeries(SeriesInfoTmp, m_TabView.GetMainChart().SeriesList.get_Items(SeriesNumber));
+                        SeriesInfo.SetScaleForSeries(index1, Scale);
+                        SeriesInfo.GetSeries(index1).ValuesToChartSeries(SeriesInfo, m_TabView.GetMainChart().SeriesList.get_Items(SeriesNumber));
                         SeriesFound = true;
                         break;
                       }
@@ -1325,7 +1300,7 @@ namespace AnalysisServerCOM_IMP
                       SeriesNumber++;
                       index1++;
                     }
-                    while (index1 <= jj);
+                    while (index1 <= stop1);
                   }
 
                   if (SeriesFound)
@@ -1341,22 +1316,21 @@ namespace AnalysisServerCOM_IMP
               if (!(SeriesFound))
               {
                 m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.SetScaleForMeasurement result is E_FAIL. (Found flag is false).", "", -1);
-                END_ = unchecked((int)0x80004005);
+                Result = unchecked((int)0x80004005);
               }
 
               m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.SetScaleForMeasurement has finished.", "", -1);
             }
-            catch (Exception e_)
+            catch (Exception E)
             {
-              Exception TheError = e_;
-              END_ = unchecked((int)0x80004005);
-              m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.SetScaleForMeasurement cannot be performed, returns E_FAIL. Error description is " + TheError.Message, "", -1);
+              Result = unchecked((int)0x80004005);
+              m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.SetScaleForMeasurement cannot be performed, returns E_FAIL. Error description is " + E.Message, "", -1);
             }
           }
         }
       }
 
-      return END_;
+      return Result;
     }
     int AnalysisServerCOM_TLB.ILra_Report.SetScaleForMeasurement(string Name, double Scale)
     {
@@ -1370,7 +1344,7 @@ namespace AnalysisServerCOM_IMP
       object Result;
       string[][] LegendArr;
       string TmpStr;
-      int num_start, num_stop;
+      int LegendColor, ReversedColor;
       try
       {
         m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.GetMeasurementsData has entered.", "", -1);
@@ -1431,9 +1405,9 @@ namespace AnalysisServerCOM_IMP
                 {
                   try
                   {
-                    num_start = SysUtils.StrToInt(LegendArr[index1][index2]);
-                    num_stop = ReverseRGB(num_start);
-                    TmpStr = SysUtils.IntToStr(num_stop);
+                    LegendColor = SysUtils.StrToInt(LegendArr[index1][index2]);
+                    ReversedColor = ReverseRGB(LegendColor);
+                    TmpStr = SysUtils.IntToStr(ReversedColor);
                   }
                   catch (Exception)
                   {
@@ -1459,10 +1433,9 @@ namespace AnalysisServerCOM_IMP
         Result = TmpVarArray;
         m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.GetMeasurementsData has finished.", "", -1);
       }
-      catch (Exception e_)
+      catch (Exception E)
       {
-        Exception TheError = e_;
-        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.GetMeasurementsData cannot be performed. Error description is " + TheError.Message, "", -1);
+        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.GetMeasurementsData cannot be performed. Error description is " + E.Message, "", -1);
         throw;
       }
 
@@ -1515,11 +1488,10 @@ namespace AnalysisServerCOM_IMP
           result = ApplyFilter(TimeDimension);
           m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.ApplyTimeFilter has finished.", "", -1);
         }
-        catch (Exception e_)
+        catch (Exception E)
         {
-          Exception TheError = e_;
           result = unchecked((int)0x80004005);
-          m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.ApplyTimeFilter cannot be performed, returns E_FAIL. Error description is " + TheError.Message, "", -1);
+          m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.ApplyTimeFilter cannot be performed, returns E_FAIL. Error description is " + E.Message, "", -1);
         }
         finally
         {
@@ -1560,10 +1532,9 @@ namespace AnalysisServerCOM_IMP
 
         m_pLogger.Log(RCW_PCLogger.LogLevel.Info, "TLraCOM_Report.Destroy has finished.", "", -1);
       }
-      catch (Exception e_)
+      catch (Exception E)
       {
-        Exception TheError = e_;
-        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.Destroy cannot be performed. Error description is " + TheError.Message, "", -1);
+        m_pLogger.Log(RCW_PCLogger.LogLevel.Error, "TLraCOM_Report.Destroy cannot be performed. Error description is " + E.Message, "", -1);
         throw;
       }
 
