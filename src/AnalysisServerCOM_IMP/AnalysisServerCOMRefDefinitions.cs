@@ -19,8 +19,6 @@ namespace AnalysisServerCOM_IMP.Units {
         internal static Borland.Vcl.TEvent g_ImportFinishedEvent;
 
         static AnalysisServerCOM_IMP() {
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(
-					typeof(AnalysisServerCOM_IMP).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(
                     typeof(Borland.Delphi.Units.System).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(

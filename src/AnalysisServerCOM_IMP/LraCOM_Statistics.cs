@@ -32,20 +32,16 @@ namespace AnalysisServerCOM_IMP
         internal int GetLocationInSafeArray(double value, [OleVariant()]
         object vals)
         {
-            int GetLocationInSafeArray = 0;
             int i = 0;
-            double TempVal = 0.0;
-            TempVal = GetCorrectBound(value);
+            double TempVal = GetCorrectBound(value);
             for (i = Variants.VarArrayLowBound((OleVariantHelper.op_Implicit(vals)), 1); i <= Variants.VarArrayHighBound((OleVariantHelper.op_Implicit(vals)), 1); i++)
             {
                 if (TempVal == OleVariantHelper.op_Implicit(OleVariantHelper.get_Items(vals, new int[] { i })))
                 {
-                    GetLocationInSafeArray = i;
-                    return GetLocationInSafeArray;
+                    return i;
                 }
             }
-            GetLocationInSafeArray = -1;
-            return GetLocationInSafeArray;
+            return -1;
         }
 
         internal void FillMatrixRowAccordingToRule(int rowId, ISLARuleDef ruleDef, ISLARuleResult ruleResult, [OleVariant()]
@@ -62,10 +58,8 @@ namespace AnalysisServerCOM_IMP
                     ArrayList SLAThresholdsArray = (ruleDef as SLALoadRuleDef).ThresholdsContainer.ThresholdsCollection;
                     foreach (SLAThreshold SLAThresholdElement in SLAThresholdsArray)
                     {
-                        double EndVal = 0.0;
-                        double StartVal = 0.0;
-                        StartVal = GetCorrectBound(SLAThresholdElement.StartLoadValue);
-                        EndVal = GetCorrectBound(SLAThresholdElement.EndLoadValue);
+                        double StartVal = GetCorrectBound(SLAThresholdElement.StartLoadValue);
+                        double EndVal = GetCorrectBound(SLAThresholdElement.EndLoadValue);
                         matrix.SetValue(ruleResult.GetActualResult(StartVal, EndVal), rowId, GetLocationInSafeArray(EndVal, baseValues));
                     }
                     return;
@@ -96,20 +90,20 @@ namespace AnalysisServerCOM_IMP
 
         internal double GetCorrectBound(double bound)
         {
-            double getCorrectBound = 0.0;
+            double Result = 0.0;
             if (bound == System.Single.NegativeInfinity)
             {
-                getCorrectBound = -1.0;
+                Result = -1.0;
             }
             else if (bound == System.Single.PositiveInfinity)
             {
-                getCorrectBound = -2.0;
+                Result = -2.0;
             }
             else
             {
-                getCorrectBound = bound;
+                Result = bound;
             }
-            return getCorrectBound;
+            return Result;
         }
 
         [return: OleVariant()]
@@ -181,7 +175,7 @@ namespace AnalysisServerCOM_IMP
                     {
                         for (int j = Variants.VarArrayLowBound((OleVariantHelper.op_Implicit(BaseMsrValues)), 1); j <= Variants.VarArrayHighBound((OleVariantHelper.op_Implicit(BaseMsrValues)), 1); j++)
                         {
-                            correlatedValues.SetValue((double)(-1), i, j);
+                            correlatedValues.SetValue(-1.0, i, j);
                         }
                     }
 
@@ -361,44 +355,44 @@ namespace AnalysisServerCOM_IMP
         [TMethod(4u)]
         public static string ClassName(MetaClass Self)
         {
-            return TObjectHelper.ClassName((TClass)((object)Self));
+            return TObjectHelper.ClassName(Self);
         }
 
         [TMethod(4u)]
         public static bool ClassNameIs(MetaClass Self, [System.Runtime.InteropServices.InAttribute()] string Name)
         {
-            return TObjectHelper.ClassNameIs((TClass)((object)Self), Name);
+            return TObjectHelper.ClassNameIs(Self, Name);
         }
 
         [TMethod(4u)]
         [return: TAliasType(typeof(TClass))]
         public static TClass ClassParent(MetaClass Self)
         {
-            return TObjectHelper.ClassParent((TClass)((object)Self));
+            return TObjectHelper.ClassParent(Self);
         }
 
         [TMethod(4u)]
         public static System.Type ClassInfo(MetaClass Self)
         {
-            return TObjectHelper.ClassInfo((TClass)((object)Self));
+            return TObjectHelper.ClassInfo(Self);
         }
 
         [TMethod(4u)]
         public static bool InheritsFrom(MetaClass Self, TClass AClass)
         {
-            return TObjectHelper.InheritsFrom((TClass)((object)Self), AClass);
+            return TObjectHelper.InheritsFrom(Self, AClass);
         }
 
         [TMethod(4u)]
         public static System.Reflection.MemberInfo MethodAddress(MetaClass Self, [System.Runtime.InteropServices.InAttribute()] string AName)
         {
-            return TObjectHelper.MethodAddress((TClass)((object)Self), AName);
+            return TObjectHelper.MethodAddress(Self, AName);
         }
 
         [TMethod(4u)]
         public static string MethodName(MetaClass Self, System.Reflection.MemberInfo ACode)
         {
-            return TObjectHelper.MethodName((TClass)((object)Self), ACode);
+            return TObjectHelper.MethodName(Self, ACode);
         }
 
         public object FieldAddress([System.Runtime.InteropServices.InAttribute()] string AName)

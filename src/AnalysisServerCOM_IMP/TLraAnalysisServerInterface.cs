@@ -138,7 +138,7 @@ namespace AnalysisServerCOM_IMP
 					return result;
 				}
 				
-				string lraFile = SysUtils.ChangeFileExt(@SessionPath, ".lra");
+				string lraFile = SysUtils.ChangeFileExt(SessionPath, ".lra");
 				if (SysUtils.FileExists(lraFile))
 				{
 					MyIniFiles.TMyMemIniFile LraFileIni = new MyIniFiles.TMyMemIniFile(lraFile, false);
@@ -706,21 +706,21 @@ namespace AnalysisServerCOM_IMP
 					if (m_ResultManager.m_InternalResultManager.WorkSpaceVersion < 10)
 					{
 						m_pLogger.Log(RCW_PCLogger.LogLevel.LOG_EXTENDED_DEBUGINFO, "TLra_AnalysisServerCOMInterface.OpenWorkspace. Creating ConvertObject.", "", -1);
-						LraUpdateVer.TLra_ConvertVersion ConverObj =  new LraUpdateVer.TLra_ConvertVersion(m_ResultManager.m_InternalResultManager);
+						LraUpdateVer.TLra_ConvertVersion ConvertObj =  new LraUpdateVer.TLra_ConvertVersion(m_ResultManager.m_InternalResultManager);
 						bool ConvertRes;
 						try
 						{
-							ConverObj.ChartFactory = m_ReportManager.m_ChartViewFactory.ChartFactory;
-							ConvertRes = ConverObj.IsWorkSpaceLatestVersion();
+							ConvertObj.ChartFactory = m_ReportManager.m_ChartViewFactory.ChartFactory;
+							ConvertRes = ConvertObj.IsWorkSpaceLatestVersion();
 							if(!ConvertRes)
 							    m_pLogger.Log(RCW_PCLogger.LogLevel.LOG_EXTENDED_DEBUGINFO, "TLra_AnalysisServerCOMInterface.OpenWorkspace. " +
 							   "Analysis session is old. Converting old session...", "", -1);
 							
-							ConvertRes = ConverObj.UpdateToLatestVersion();
+							ConvertRes = ConvertObj.UpdateToLatestVersion();
 						}
 						finally
 						{
-							ConverObj.Free();
+							ConvertObj.Free();
 						}
 						
 						if(ConvertRes)
@@ -766,7 +766,7 @@ namespace AnalysisServerCOM_IMP
 					}
 					m_pLogger.Log(RCW_PCLogger.LogLevel.LOG_EXTENDED_DEBUGINFO, "TLra_AnalysisServerCOMInterface.OpenWorkspace" +
                       " Creating graphs.", "", -1);
-					ResFile =  Workarounds.AnsiStrRScan(@LraFile, '\\');
+					ResFile =  Workarounds.AnsiStrRScan(LraFile, '\\');
 					ResPrefix =  LraFile.Substring(0, LraFile.Length - ResFile.Length + 1);
 					NumGraphs =  LraFileIni.ReadInteger(ResDir, "NumGraphs", 0);
 					m_pLogger.Log(RCW_PCLogger.LogLevel.LOG_EXTENDED_DEBUGINFO, "TLra_AnalysisServerCOMInterface.OpenWorkspace" +
@@ -1109,7 +1109,7 @@ namespace AnalysisServerCOM_IMP
 				SummaryDoc =  null;
                 
                 string Dir =  Lra_Functions.GetDatDirectoryPath() + "GeneralSettings.txt";
-				MyIniFiles.TMyMemIniFile ini = new MyIniFiles.TMyMemIniFile(@Dir, false);
+				MyIniFiles.TMyMemIniFile ini = new MyIniFiles.TMyMemIniFile(Dir, false);
 				FlowSettingsPersistency.TFlowSettingsPersistency settingsPersistency = new FlowSettingsPersistency.TFlowSettingsPersistency();
 				SessionMgr.GSessionMgr.ResultMgr.FlowSettings = settingsPersistency.CreateSettingsFromFile(ini);
 				SessionMgr.GSessionMgr.ResultMgr.SLASettings =  new SLASettings.TSLASettings();

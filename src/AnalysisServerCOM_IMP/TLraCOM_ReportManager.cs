@@ -34,10 +34,10 @@ namespace AnalysisServerCOM_IMP
         ResultArr = new global::LraResult.TLra_Result[1];
         // Get the TLra_Result instance behind the ILra_Result interface
         ResultArr[0] = ResultObj.GetResultObject();
-        object tempRef_ChartView;
+        global::LraChartForm.TLra_ChartForm ChartView;
         try
         {
-          tempRef_ChartView = m_ChartViewFactory.CreateChartViewFromTemplate(DefFileName, ResultArr) as global::LraChartForm.TLra_ChartForm;
+          ChartView = m_ChartViewFactory.CreateChartViewFromTemplate(DefFileName, ResultArr) as global::LraChartForm.TLra_ChartForm;
         }
         catch (Exception E)
         {
@@ -48,7 +48,6 @@ namespace AnalysisServerCOM_IMP
             throw;
         }
         
-        global::LraChartForm.TLra_ChartForm ChartView = tempRef_ChartView as global::LraChartForm.TLra_ChartForm;
         if (ChartView != null)
         {
           global::AnalysisServerCOM_IMP.TLraCOM_Report ReportObj = new global::AnalysisServerCOM_IMP.TLraCOM_Report();
@@ -142,7 +141,7 @@ namespace AnalysisServerCOM_IMP
     [return:Borland.Vcl.HRESULT()]
     protected internal int SetGlobalFilter(int StratTime, int EndTime, [In()] string TransactionsList)
     {
-      int Result = new int();
+      int Result = 0;
       // Empty as Analysis isn't running
       return Result;
     } // TLraCOM_ReportManager.SetGlobalFilter
@@ -258,7 +257,7 @@ namespace AnalysisServerCOM_IMP
     [return:Borland.Vcl.HRESULT()]
     protected internal int GetGlobalFilter(out int StartTime, out int EndTime, out System.String ShownTransactionList)
     {
-      int Result = new int();
+      int Result = 0;
       StartTime = 0;
       EndTime = 0;
       ShownTransactionList = null;
@@ -276,7 +275,7 @@ namespace AnalysisServerCOM_IMP
       out System.String TransactionsList, 
       [In()] AnalysisServerCOM_TLB.ILra_Result ResultObj)
     {
-      int Result = new int();
+      int Result = 0;
       TransactionsList = null;
       // Empty as Analysis isn't running
       return Result;
@@ -574,44 +573,44 @@ namespace AnalysisServerCOM_IMP
     [TMethod(4u)]
     public static System.String ClassName(TLraCOM_ReportManager.MetaClass Self)
     {
-      return Borland.Delphi.TObjectHelper.ClassName((TClass) Self);
+      return Borland.Delphi.TObjectHelper.ClassName(Self);
     }
     
     [TMethod(4u)]
     public static bool ClassNameIs(TLraCOM_ReportManager.MetaClass Self, [In()] System.String Name)
     {
-      return Borland.Delphi.TObjectHelper.ClassNameIs((TClass) Self, Name);
+      return Borland.Delphi.TObjectHelper.ClassNameIs(Self, Name);
     }
     
     [TMethod(4u)]
     [return:TAliasType(typeof(TClass))]
     public static TClass ClassParent(TLraCOM_ReportManager.MetaClass Self)
     {
-      return Borland.Delphi.TObjectHelper.ClassParent((TClass) Self);
+      return Borland.Delphi.TObjectHelper.ClassParent(Self);
     }
     
     [TMethod(4u)]
     public static System.Type ClassInfo(TLraCOM_ReportManager.MetaClass Self)
     {
-      return Borland.Delphi.TObjectHelper.ClassInfo((TClass) Self);
+      return Borland.Delphi.TObjectHelper.ClassInfo(Self);
     }
     
     [TMethod(4u)]
     public static bool InheritsFrom(TLraCOM_ReportManager.MetaClass Self, TClass AClass)
     {
-      return Borland.Delphi.TObjectHelper.InheritsFrom((TClass) Self, AClass);
+      return Borland.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
     }
     
     [TMethod(4u)]
     public static System.Reflection.MemberInfo MethodAddress(TLraCOM_ReportManager.MetaClass Self, [In()] System.String AName)
     {
-      return Borland.Delphi.TObjectHelper.MethodAddress((TClass) Self, AName);
+      return Borland.Delphi.TObjectHelper.MethodAddress(Self, AName);
     }
     
     [TMethod(4u)]
     public static System.String MethodName(TLraCOM_ReportManager.MetaClass Self, System.Reflection.MemberInfo ACode)
     {
-      return Borland.Delphi.TObjectHelper.MethodName((TClass) Self, ACode);
+      return Borland.Delphi.TObjectHelper.MethodName(Self, ACode);
     }
     
     public object FieldAddress([In()] System.String AName)
