@@ -32,7 +32,7 @@ namespace LRView
 
 		public void SetTabUserNotes(TStringList ANotes) => m_UserNotes = ANotes;
 
-		// AChart (the main chart when null) drawn at AWidth x AHeight, or at its own size for -1 (or 0).
+		// AChart drawn at AWidth x AHeight, or at its own size for -1 (or 0).
 		private Bitmap Draw(TChart AChart, int AWidth, int AHeight) =>
 			AChart.TeeCreateBitmap(AWidth > 0 ? AWidth : AChart.Width, AHeight > 0 ? AHeight : AChart.Height);
 

@@ -26,7 +26,7 @@ namespace LraChartData
 		public string Measurement = "", XAxis = "Time";
 		public bool IsPie;
 		private readonly TLra_GranularityData m_Granularity = new TLra_GranularityData();
-		protected readonly TLra_FilterData m_Filter = new TLra_FilterData();
+		protected TLra_FilterData m_Filter = new TLra_FilterData();
 		private readonly TLra_DimensionMetaDataInfo m_DimensionInfo = new TLra_DimensionMetaDataInfo();
 		private string m_CustomData = "";
 		internal List<TLra_Values> m_Columns = new List<TLra_Values>();
@@ -98,7 +98,7 @@ namespace LraChartData
 				Measurement == "ResponseTime" ? S => S.Average(Sample => Sample.ResponseTime)
 				: Measurement == "Count" ? S => S.Count()
 				: Measurement == "RunningVusers" ? S => S.Select(Sample => Sample.Vuser).Distinct().Count()
-				: (Func<IEnumerable<TLra_Sample>, double>)null;
+				: null;
 			List<IGrouping<string, TLra_Sample>> Series = (Aggregate == null ? new TLra_Sample[0] : m_Results.SelectMany(R => R.Samples))
 				.Where(S => m_Filter.Accepts(LraConstants.TIME_DIM_NAME, S.Time))
 				.GroupBy(S => Measurement == "RunningVusers" ? UIName(Measurement) : S.Transaction).OrderBy(G => G.Key).ToList();
@@ -152,7 +152,7 @@ namespace LraChartData
 			foreach (TLra_Values Column in m_Columns)
 			{
 				Column.Color = TLra_Values.GetPaletteColor(AFirstColor++);
-				Info.SeriesList.Items.Add(new TSeriesItem { Values = Column, SeriesScale = OldItems.Find(I => I.Values.Title == Column.Title)?.SeriesScale ?? new TScaleStruct { Scale = 1 } });
+				Info.SeriesList.Items.Add(new TSeriesItem { Values = Column, SeriesScale = OldItems.Find(Item => Item.Values.Title == Column.Title)?.SeriesScale ?? new TScaleStruct { Scale = 1 } });
 			}
 			Info.HasTimeBasedXAxis = Info.HasContinuousAxis = XAxis == "Time";
 			Info.MaxOriginXVal = m_Columns.SelectMany(C => C.XValues).DefaultIfEmpty(0).Max();
@@ -178,7 +178,7 @@ namespace LraChartData
 		public void SetGraphDefaults(bool AClearFilter)
 		{
 			if (AClearFilter)
-				m_Filter.Free();
+				m_Filter = new TLra_FilterData();
 		}
 
 		public void ApplyExternalFilter(TLra_FilterData AFilter) => m_Filter.Assign(AFilter);

@@ -21,7 +21,7 @@ namespace LraChartViewFactory
 			CreateView(ChartFactory.CreateChart(AChartType, ACharts, AName));
 
 		private static TLra_TabView CreateView(TLra_Chart AChart) => AChart.GetChartType() == TLra_ChartType.ctSingleGraph
-			? (TLra_TabView)new LraSingleChartFrm.TLra_SingleChartForm(AChart)
+			? new LraSingleChartFrm.TLra_SingleChartForm(AChart)
 			: new LraOverlayForm.TLra_OverlayChartForm(AChart);
 
 		public void Free() => ChartFactory.Clear();

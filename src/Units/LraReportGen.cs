@@ -31,7 +31,7 @@ namespace LraReportGen
 		public void CreateSpreadSheet(string AFileName)
 		{
 			TLra_ChartData Data = TabView.GetChartDocument().GetChartDataObject();
-			List<TLra_Values> Series = Data.SeriesInfoArray.SelectMany(I => Enumerable.Range(0, I.GetSeriesCount()).Select(I.GetSeries)).ToList();
+			List<TLra_Values> Series = Data.SeriesInfoArray.SelectMany(Info => Enumerable.Range(0, Info.GetSeriesCount()).Select(Info.GetSeries)).ToList();
 			string Key(TLra_Values AValues, int AIndex) => AValues.Labels.Count > 0 ? AValues.Labels[AIndex] : AValues.XValues[AIndex].ToString(CultureInfo.InvariantCulture);
 			List<Dictionary<string, double>> Columns = Series.Select(S => Enumerable.Range(0, S.YValues.Count).ToDictionary(I => Key(S, I), I => S.YValues[I])).ToList();
 			IEnumerable<string> Rows = Columns.SelectMany(C => C.Keys).Distinct();

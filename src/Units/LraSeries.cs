@@ -41,7 +41,7 @@ namespace LraSeries
 		public void CreateLegendMatrix()
 		{
 			LegendMatrix = new List<string[]>();
-			foreach (TLra_Values Values in SeriesList.Items.Select(I => I.Values))
+			foreach (TLra_Values Values in SeriesList.Items.Select(Item => Item.Values))
 				if (Values.Labels.Count > 0)
 					LegendMatrix.AddRange(Values.Labels.Select((Label, I) => Row(TLra_Values.GetPaletteColor(I), Label, new[] { Values.YValues[I] })));
 				else
@@ -51,10 +51,9 @@ namespace LraSeries
 		private static string[] Row(Borland.Vcl.TColor AColor, string AName, IList<double> AValues) => new[]
 		{
 			((int)AColor).ToString(CultureInfo.InvariantCulture), AName,
-			Number(AValues.DefaultIfEmpty(0).Min()), Number(AValues.DefaultIfEmpty(0).Average()), Number(AValues.DefaultIfEmpty(0).Max())
+			Lra_Functions.Units.Lra_Functions.FormatNumber(AValues.DefaultIfEmpty(0).Min()), Lra_Functions.Units.Lra_Functions.FormatNumber(AValues.DefaultIfEmpty(0).Average()),
+			Lra_Functions.Units.Lra_Functions.FormatNumber(AValues.DefaultIfEmpty(0).Max())
 		};
-
-		private static string Number(double AValue) => AValue.ToString("0.###", CultureInfo.InvariantCulture);
 	}
 }
 

@@ -40,18 +40,17 @@ namespace LraSummaryData
 			for (int I = 0; I < Ini.ReadInteger("Summary", "Transactions", 0); I++)
 			{
 				string[] Fields = Ini.ReadString("Summary", "Transaction" + I, "").Split('|');
-				int N = Fields.Length - 6;
+				int NameFieldCount = Fields.Length - 6;
 				Transactions.Add(new TTransactionSummary
 				{
-					Name = string.Join("|", Fields, 0, N), Count = int.Parse(Fields[N]), Minimum = Number(Fields[N + 1]), Average = Number(Fields[N + 2]),
-					Maximum = Number(Fields[N + 3]), Passed = int.Parse(Fields[N + 4]), Failed = int.Parse(Fields[N + 5])
+					Name = string.Join("|", Fields, 0, NameFieldCount), Count = int.Parse(Fields[NameFieldCount]), Minimum = Number(Fields[NameFieldCount + 1]),
+					Average = Number(Fields[NameFieldCount + 2]), Maximum = Number(Fields[NameFieldCount + 3]), Passed = int.Parse(Fields[NameFieldCount + 4]),
+					Failed = int.Parse(Fields[NameFieldCount + 5])
 				});
 			}
 		}
 
 		private static double Number(string S) => double.Parse(S, CultureInfo.InvariantCulture);
-
-		private static string Text(double AValue) => AValue.ToString("0.###", CultureInfo.InvariantCulture);
 
 		public static string GetTemplateSummaryASCFile(TLra_ResultMgr AResultMgr) => Lra_Functions.GetDatDirectoryPath() + "SummaryTemplate.asc";
 
@@ -72,10 +71,10 @@ namespace LraSummaryData
 		{
 			string UIName(string AName) => Lra_UINamesMap.GLra_UINamesMap.GetUIName(AName);
 			return "<h1>" + WebUtility.HtmlEncode(Title) + "</h1>\n<table class=\"Summary\">\n"
-				+ string.Concat(new[] { ("Result", m_Result.ResultName), ("Duration", Text(Duration)) }.Select(P =>
+				+ string.Concat(new[] { ("Result", m_Result.ResultName), ("Duration", Lra_Functions.FormatNumber(Duration)) }.Select(P =>
 					$"<tr><td class=\"SummaryKey\">{WebUtility.HtmlEncode(UIName(P.Item1))}</td><td class=\"SummaryValue\">{WebUtility.HtmlEncode(P.Item2)}</td></tr>\n"))
 				+ "</table>\n" + LraReportGen.HtmlTable(new[] { new[] { "Transaction", "Count", "Minimum", "Average", "Maximum", "Passed", "Failed" }.Select(UIName).ToArray() }
-					.Concat(Transactions.Select(T => new[] { T.Name, T.Count.ToString(), Text(T.Minimum), Text(T.Average), Text(T.Maximum), T.Passed.ToString(), T.Failed.ToString() })));
+					.Concat(Transactions.Select(T => new[] { T.Name, T.Count.ToString(), Lra_Functions.FormatNumber(T.Minimum), Lra_Functions.FormatNumber(T.Average), Lra_Functions.FormatNumber(T.Maximum), T.Passed.ToString(), T.Failed.ToString() })));
 		}
 
 		public void WriteToHTML(string AFileName, object AOwner, string ABrowserType, bool AShow) =>

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Text.RegularExpressions;
 
@@ -22,6 +23,9 @@ namespace Lra_Functions.Units
 		// The dat folder beside the server's assembly (where it was installed, not where a host copied it to).
 		public static string GetDatDirectoryPath() =>
 			Path.Combine(Path.GetDirectoryName(new Uri(typeof(Lra_Functions).Assembly.CodeBase).LocalPath), "dat") + Path.DirectorySeparatorChar;
+
+		// A figure as the reports and the saved summary show it.
+		public static string FormatNumber(double AValue) => AValue.ToString("0.###", CultureInfo.InvariantCulture);
 
 		public static string GenerateUniqString(string ASeed) => Guid.NewGuid().ToString("N");
 

@@ -9,10 +9,10 @@ namespace RG_ChartDetailsIP
 		public override string ProcessInstruction(string AReportDir) =>
 			ForEachChart((C, I) =>
 			{
-				string Name = "", Granularity = "";
+				string GroupByName = "", Granularity = "";
 				groupbydata.TTimeScaleType TimeScale = groupbydata.TTimeScaleType.tstnone;
 				if (C.GetChartDataObject().GetGranularityObject().GranularityItemsCount > 0)
-					C.GetChartDataObject().GetGranularityObject().GetGranularityItem(0, ref Name, ref Granularity, ref TimeScale);
+					C.GetChartDataObject().GetGranularityObject().GetGranularityItem(0, ref GroupByName, ref Granularity, ref TimeScale);
 				return Table(new[] { new[] { "ChartType", C.GetChartType().ToString() }, new[] { "Measurement", C.GetChartDataObject().Measurement },
 					new[] { "XAxis", C.GetChartDataObject().XAxis }, new[] { "Granularity", Granularity } }.Select(R => new[] { UINames.GetUIName(R[0]), R[1] }));
 			});

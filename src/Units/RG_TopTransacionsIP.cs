@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using RG_AnalysisInterfaces;
 
@@ -10,7 +9,7 @@ namespace RG_TopTransacionsIP
 	{
 		public override string ProcessInstruction(string AReportDir) =>
 			Table((LraGlobals.Units.LraGlobals.GLra_SummaryDoc?.Transactions ?? new List<LraSummaryData.TTransactionSummary>()).OrderByDescending(T => T.Average).Take(5)
-				.Select(T => new[] { T.Name, T.Average.ToString("0.###", CultureInfo.InvariantCulture) }));
+				.Select(T => new[] { T.Name, Lra_Functions.Units.Lra_Functions.FormatNumber(T.Average) }));
 	}
 }
 

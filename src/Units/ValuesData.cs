@@ -21,7 +21,7 @@ namespace ValuesData
 		// Fills AChartSeries with the points, each y multiplied by the scale ASeriesInfo gives this series.
 		public void ValuesToChartSeries(TLra_SeriesInfo ASeriesInfo, TChartSeries AChartSeries)
 		{
-			double Scale = ASeriesInfo.SeriesList.Items.Find(I => I.Values == this).SeriesScale.Scale;
+			double Scale = ASeriesInfo.SeriesList.Items.Find(Item => Item.Values == this).SeriesScale.Scale;
 			AChartSeries.Clear();
 			AChartSeries.Title = Title;
 			AChartSeries.SeriesColor = Color;
