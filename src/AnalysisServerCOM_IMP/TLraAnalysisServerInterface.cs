@@ -632,13 +632,13 @@ namespace AnalysisServerCOM_IMP
 					{
 						if (!m_bWSNotSaved)
 						{
-							m_ResultManager.m_InternalResultManager.ReleasMetaDataObjects();
+							m_ResultManager.m_InternalResultManager.SaveMetaData();
 							TempStr = Workarounds.AnsiStrRScan(m_ResultManager.m_InternalResultManager.WorkSpacePath, '.');
 							TempStr = m_ResultManager.m_InternalResultManager.WorkSpacePath.Substring(0, m_ResultManager.m_InternalResultManager.WorkSpacePath.Length - TempStr.Length + 1) + "mdb";
 							if(Windows.CopyFile(TempStr, m_TempMDBlocation, false) == 0)
 								result = false;
 							m_ResultManager.m_InternalResultManager.WorkSpacePath = m_TempMDBlocation;
-							m_ResultManager.m_InternalResultManager.ReBuildMetaData();
+							m_ResultManager.m_InternalResultManager.ReConnectToDataBase();
 						}
 					}
 					else

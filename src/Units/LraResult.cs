@@ -238,10 +238,6 @@ namespace LraResult
 			m_Results.ForEach(R => ReadFromDataBase(R, DataBase));
 		}
 
-		public void ReleasMetaDataObjects() => SaveMetaData();
-
-		public void ReBuildMetaData() => ReConnectToDataBase();
-
 		public void ReadFromFile(TMyMemIniFile AIni)
 		{
 			WorkSpaceVersion = AIni.ReadInteger("Workspace", "VerNo", 0);
