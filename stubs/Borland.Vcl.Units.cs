@@ -72,8 +72,8 @@ namespace Borland.Vcl.Units
 	// Variants over .NET arrays: a variant array is a System.Array; varVariant (12) elements are objects.
 	public sealed class Variants
 	{
-		private const int varVariant = 0x000C;
-		private const int varArray = 0x2000;
+		public const int varVariant = 0x000C;
+		public const int varArray = 0x2000;
 
 		public static object VarArrayCreate(int[] Bounds, int VarType)
 		{

@@ -153,12 +153,12 @@ namespace AnalysisServerCOM_IMP
                     SLASupervisorObj.CalculateSLAs();
 
                     // check format validity for input:
-                    if (!Variants.VarIsType((OleVariantHelper.op_Implicit(MsrNames)), 0x200C))
+                    if (!Variants.VarIsType((OleVariantHelper.op_Implicit(MsrNames)), Variants.varArray | Variants.varVariant))
                     {
                         m_pLogger.Log(LogLevel.INFO, "TLra_Statistics.GetMsrsCorrelatedValues input parameters error the MsrsNames are not an array of variants.");
                         return null;
                     }
-                    if (!Variants.VarIsType((OleVariantHelper.op_Implicit(BaseMsrValues)), 0x200C))
+                    if (!Variants.VarIsType((OleVariantHelper.op_Implicit(BaseMsrValues)), Variants.varArray | Variants.varVariant))
                     {
                         m_pLogger.Log(LogLevel.INFO, "TLra_Statistics.GetMsrsCorrelatedValues input parameters error the MsrsValues are not an array of variants.");
                         return null;
@@ -168,7 +168,7 @@ namespace AnalysisServerCOM_IMP
                 Variants.VarArrayLowBound((OleVariantHelper.op_Implicit(MsrNames)), 1),
                 Variants.VarArrayHighBound((OleVariantHelper.op_Implicit(MsrNames)), 1),
                 Variants.VarArrayLowBound((OleVariantHelper.op_Implicit(BaseMsrValues)), 1),
-                Variants.VarArrayHighBound((OleVariantHelper.op_Implicit(BaseMsrValues)), 1) }, 12));
+                Variants.VarArrayHighBound((OleVariantHelper.op_Implicit(BaseMsrValues)), 1) }, Variants.varVariant));
 
                     System.Array correlatedValues = (CorrelateVars as System.Array);
                     for (int i = Variants.VarArrayLowBound((OleVariantHelper.op_Implicit(MsrNames)), 1); i <= Variants.VarArrayHighBound((OleVariantHelper.op_Implicit(MsrNames)), 1); i++)

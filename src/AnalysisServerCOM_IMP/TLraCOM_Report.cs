@@ -1339,7 +1339,6 @@ namespace AnalysisServerCOM_IMP
     [return: OleVariant]
     protected internal virtual object GetMeasurementsData()
     {
-      const int VarTypeVariant = 12;
       object TmpVarArray;
       object Result;
       string[][] LegendArr;
@@ -1387,7 +1386,7 @@ namespace AnalysisServerCOM_IMP
         }
 
         int ColumnCount = LegendArr[0] != null ? LegendArr[0].Length : 0;
-        TmpVarArray = Borland.Vcl.Units.Variants.VarArrayCreate(new int[] { 0, LegendArr.Length - 1, 0, ColumnCount - 1 }, VarTypeVariant);
+        TmpVarArray = Borland.Vcl.Units.Variants.VarArrayCreate(new int[] { 0, LegendArr.Length - 1, 0, ColumnCount - 1 }, Borland.Vcl.Units.Variants.varVariant);
         int index1, stop1, index2, stop2;
         index1 = 0;
         stop1 = LegendArr.Length - 1;
