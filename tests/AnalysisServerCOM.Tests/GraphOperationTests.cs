@@ -8,8 +8,6 @@ namespace AnalysisServerCOM.Tests
 {
 	public class GraphOperationTests
 	{
-		private const int E_FAIL = unchecked((int)0x80004005);
-
 		[Fact]
 		public void NotesAndCustomDataAreKeptWithTheGraph()
 		{
@@ -42,7 +40,7 @@ namespace AnalysisServerCOM.Tests
 				Report.GetGranularity(out Gran, out Max, out Min, ref TimeScale);
 				Assert.Equal((20, 2), (Gran, TimeScale));
 				Assert.Equal(new double[] { 2, 2, 3, 4, 4 }, TestSession.Values(S.ChartOf(Report).get_Series(1).YValues));
-				Assert.Equal(E_FAIL, Report.SetGranularity(100, 2));
+				Assert.Equal(TestSession.E_FAIL, Report.SetGranularity(100, 2));
 				S.CreateReport(Result, "TransactionSummary").GetGranularity(out Gran, out Max, out Min, ref TimeScale);
 				Assert.Equal((-2, -2, -2, -2), (Gran, Max, Min, TimeScale));
 				((IDisposable)Report).Dispose();
@@ -90,7 +88,7 @@ namespace AnalysisServerCOM.Tests
 				Assert.Equal(new double[] { 3, 3, 3, 3, 3 }, TestSession.Values(S.ChartOf(Merged).get_Series(1).YValues));
 				Assert.Equal("3", ((object[,])Merged.GetMeasurementsData())[2, 4]);
 				Assert.Equal(12, S.ChartOf(Report).get_Series(0).YValues.Count);
-				Assert.Equal(unchecked((int)0x80070057), Report.ApplyTimeFilter(40, 20));
+				Assert.Equal(TestSession.E_INVALIDARG, Report.ApplyTimeFilter(40, 20));
 				Assert.Equal(1, Report.ApplyTimeFilter(0, 60));
 				Assert.Equal(12, S.ChartOf(Report).get_Series(0).YValues.Count);
 				Assert.Equal(0, Report.ApplyTimeFilter(20, 40));
@@ -134,8 +132,8 @@ namespace AnalysisServerCOM.Tests
 				Assert.Equal(10, Report.GetScaleForMeasurement("Search"));
 				Assert.Equal(new double[] { 20, 20, 20, 20, 20, 40, 40, 40, 40, 40 }, TestSession.Values(S.ChartOf(Report).get_Series(1).YValues));
 				Assert.Equal(-1, Report.GetScaleForMeasurement("Logout"));
-				Assert.Equal(E_FAIL, Report.SetScaleForMeasurement("Logout", 2));
-				Assert.Equal(E_FAIL, Report.SetScaleForMeasurement("Search", 0));
+				Assert.Equal(TestSession.E_FAIL, Report.SetScaleForMeasurement("Logout", 2));
+				Assert.Equal(TestSession.E_FAIL, Report.SetScaleForMeasurement("Search", 0));
 			}
 		}
 

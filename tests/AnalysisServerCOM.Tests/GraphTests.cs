@@ -7,6 +7,8 @@ using Xunit;
 
 namespace AnalysisServerCOM.Tests
 {
+	using COMstrings = COMstrings.Units.COMstrings;
+
 	public class GraphTests
 	{
 		[Fact]
@@ -70,12 +72,12 @@ namespace AnalysisServerCOM.Tests
 				ILra_Result Result = S.NewSessionWithResult();
 				ILra_Report First = S.CreateReport(Result, "RunningVusers"), Second = S.CreateReport(Result, "RunningVusers");
 				Assert.Equal("", S.Reports.DeleteGraph(First));
-				Assert.Equal("COMstrings:REPORT_NOT_FOUND", S.Reports.DeleteGraph(First));
+				Assert.Equal(COMstrings.REPORT_NOT_FOUND, S.Reports.DeleteGraph(First));
 				Assert.Same(Second, S.Reports.GetLra_Report(0));
 				ILra_Report FirstMerge = (ILra_Report)S.Reports.CreateMergedGraph("First merge", 1, Second, Second);
 				ILra_Report SecondMerge = (ILra_Report)S.Reports.CreateMergedGraph("Second merge", 2, Second, Second);
 				Assert.Equal("", S.Reports.DeleteGraph(SecondMerge));
-				Assert.Equal("COMstrings:REPORT_NOT_FOUND", S.Reports.DeleteGraph(SecondMerge));
+				Assert.Equal(COMstrings.REPORT_NOT_FOUND, S.Reports.DeleteGraph(SecondMerge));
 				Assert.Equal(2, S.Reports.GetLra_ReportCount());
 				Assert.Same(FirstMerge, S.Reports.GetLra_Report(1));
 			}
@@ -136,7 +138,7 @@ namespace AnalysisServerCOM.Tests
 				Assert.Equal("Search", Report.GetMeasurementName(1));
 				Assert.Equal(0x008000, Report.GetMeasurementColor(1));
 				Assert.Equal(0, Report.CanHideMeasurements());
-				Assert.Equal(unchecked((int)0x80004005), Report.ShowMeasurement(1, 0));
+				Assert.Equal(TestSession.E_FAIL, Report.ShowMeasurement(1, 0));
 				Assert.Equal(1, Report.IsMeasurementShown(1));
 			}
 		}

@@ -5,6 +5,8 @@ using Xunit;
 
 namespace AnalysisServerCOM.Tests
 {
+	using COMstrings = COMstrings.Units.COMstrings;
+
 	public class ReportOutputTests
 	{
 		[Fact]
@@ -46,8 +48,8 @@ namespace AnalysisServerCOM.Tests
 				ILra_Report Pie = S.CreateReport(Result, "TransactionSummary"), Vusers = S.CreateReport(Result, "RunningVusers");
 				ILra_Report Merged = (ILra_Report)S.Reports.CreateMergedGraph("RTM", 1, Pie, Vusers);
 				string Dir = S.Folder + @"\Sheets";
-				Assert.Equal("COMstrings:SAVING_PATH_NULL", S.Reports.CreateOneExcel("", "Pie", Pie));
-				Assert.Equal("COMstrings:NO_XLS_FILE_NAME", S.Reports.CreateOneExcel(Dir, "", Pie));
+				Assert.Equal(COMstrings.SAVING_PATH_NULL, S.Reports.CreateOneExcel("", "Pie", Pie));
+				Assert.Equal(COMstrings.NO_XLS_FILE_NAME, S.Reports.CreateOneExcel(Dir, "", Pie));
 				Assert.Equal("", S.Reports.CreateOneExcel(Dir + @"\", "Pie", Pie));
 				Assert.Equal(new[] { "Transaction Name\tTransactions", "Login\t20", "Search\t20" }, File.ReadAllLines(Dir + @"\Pie.xls"));
 				Assert.Equal("", S.Reports.CreateOneExcel(Dir, "Vusers", Vusers));
@@ -56,7 +58,7 @@ namespace AnalysisServerCOM.Tests
 				Assert.Equal("", S.Reports.CreateOneExcel(Dir, "Merged", Merged));
 				Assert.False(File.Exists(Dir + @"\Merged.xls"));
 				S.Reports.DeleteGraph(Vusers);
-				Assert.Equal("COMstrings:REPORT_NOT_FOUND", S.Reports.CreateOneExcel(Dir, "Vusers", Vusers));
+				Assert.Equal(COMstrings.REPORT_NOT_FOUND, S.Reports.CreateOneExcel(Dir, "Vusers", Vusers));
 			}
 		}
 
@@ -67,11 +69,11 @@ namespace AnalysisServerCOM.Tests
 			{
 				ILra_Result Result = S.NewSessionWithResult();
 				string Dir = S.Folder + @"\Sheets";
-				Assert.Equal("COMstrings:REPORT_LIST_EMPTY", S.Reports.CreateAllExcels(Dir));
+				Assert.Equal(COMstrings.REPORT_LIST_EMPTY, S.Reports.CreateAllExcels(Dir));
 				ILra_Report Times = S.CreateReport(Result, "AverageTransactionResponseTime"), Vusers = S.CreateReport(Result, "RunningVusers");
 				S.Reports.CreateMergedGraph("RTM", 1, Times, Vusers);
 				S.Reports.CreateMergedGraph("TPS", 2, Times, Vusers);
-				Assert.Equal("COMstrings:SAVING_PATH_NULL", S.Reports.CreateAllExcels(""));
+				Assert.Equal(COMstrings.SAVING_PATH_NULL, S.Reports.CreateAllExcels(""));
 				Assert.Equal("", S.Reports.CreateAllExcels(Dir));
 				Assert.Equal(new[] { "Report1.xls", "Report2.xls", "Report3.xls" }, System.Array.ConvertAll(Directory.GetFiles(Dir), Path.GetFileName).OrderBy(F => F));
 				Assert.Equal("Elapsed Scenario Time\tLogin\tSearch\tRunning Vusers", File.ReadAllLines(Dir + @"\Report3.xls")[0]);

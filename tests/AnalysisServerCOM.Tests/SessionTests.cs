@@ -9,6 +9,8 @@ using Xunit;
 
 namespace AnalysisServerCOM.Tests
 {
+	using COMstrings = COMstrings.Units.COMstrings;
+
 	public class SessionTests
 	{
 		[Fact]
@@ -16,7 +18,7 @@ namespace AnalysisServerCOM.Tests
 		{
 			using (TestSession S = new TestSession())
 			{
-				Assert.Equal("COMstrings:SESSION_PATH_NULL", S.Analysis.NewSession(""));
+				Assert.Equal(COMstrings.SESSION_PATH_NULL, S.Analysis.NewSession(""));
 				Assert.Equal("", S.Analysis.NewSession(S.SessionPath + @"\"));
 				Assert.Single(Directory.GetFiles(S.SessionPath, "*ATWS.mdb"));
 			}
@@ -37,7 +39,7 @@ namespace AnalysisServerCOM.Tests
 				Assert.Equal(100, S.Results.GetAnalysisProgress());
 				Assert.Equal(S.SessionPath + @"\", Imported.ResultDBPath);
 				Assert.Equal("<SLAConfiguration />", File.ReadAllText(S.SessionPath + @"\SLARules" + Imported.ResIdInDB + @"\SLAConfiguration.xml"));
-				Assert.Equal(new[] { 93.0 }, ((ErrorsDataEnginePersistencyInf.TErrorsDataSupervisor)Imported.ErrorsDataSupervisor).Errors.Select(E => E.Time));
+				Assert.Equal(new[] { 93.0 }, Imported.ErrorsDataSupervisor.Errors.Select(E => E.Time));
 				Assert.Contains("Search", File.ReadAllText(Directory.GetFiles(S.SessionPath, "*ATWS.mdb")[0]));
 				S.Results.CancelDataImport();
 			}
@@ -50,7 +52,7 @@ namespace AnalysisServerCOM.Tests
 			{
 				S.Analysis.NewSession(S.SessionPath);
 				Exception Missing = Assert.Throws<Exception>(() => S.Results.AddLra_Result(S.Folder + @"\None.lrr"));
-				Assert.Equal("COMstrings:FAILED_TO_ANALYZE", Missing.Message);
+				Assert.Equal(COMstrings.FAILED_TO_ANALYZE, Missing.Message);
 				Assert.IsType<FileNotFoundException>(Missing.InnerException);
 				string NotAResult = S.MakeResult("Other", new string[0]);
 				File.WriteAllText(Path.ChangeExtension(NotAResult, ".csv"), "Vuser,Time\n");
@@ -120,9 +122,9 @@ namespace AnalysisServerCOM.Tests
 		{
 			using (TestSession S = new TestSession())
 			{
-				Assert.Equal("COMstrings:NO_CURRENT_SESSION", S.Analysis.SaveSession(S.SessionPath));
+				Assert.Equal(COMstrings.NO_CURRENT_SESSION, S.Analysis.SaveSession(S.SessionPath));
 				S.NewSessionWithResult();
-				Assert.Equal("COMstrings:SAVING_PATH_NULL", S.Analysis.SaveSession(""));
+				Assert.Equal(COMstrings.SAVING_PATH_NULL, S.Analysis.SaveSession(""));
 			}
 		}
 
@@ -145,13 +147,13 @@ namespace AnalysisServerCOM.Tests
 				Assert.True(File.Exists(Saved + @"\LraSummary.gif"));
 				Assert.True(File.Exists(Saved + @"\SLARules1\Old\Rules.xml"));
 				S.Restart();
-				Assert.Equal("COMstrings:SESSION_PATH_NULL", S.Analysis.OpenSession(""));
-				Assert.Equal("COMstrings:NO_LRA_FILE", S.Analysis.OpenSession(S.SessionPath));
+				Assert.Equal(COMstrings.SESSION_PATH_NULL, S.Analysis.OpenSession(""));
+				Assert.Equal(COMstrings.NO_LRA_FILE, S.Analysis.OpenSession(S.SessionPath));
 				Assert.Equal("", S.Analysis.OpenSession(Saved));
 				ILra_Result Result = (ILra_Result)S.Results.GetLra_Result(0);
 				Assert.Equal("Run1", Result.GetResultName());
 				Assert.Equal(40, Result.GetResultObject().Samples.Count);
-				Assert.Equal(0, Result.GetSLAResult(-1, -1));
+				Assert.Equal((int)SLASupervisorInf.TSLAStatus.slaPassed, Result.GetSLAResult(-1, -1));
 				Assert.Equal(2, LraGlobals.Units.LraGlobals.GLra_SummaryDoc.Transactions.Count);
 			}
 		}

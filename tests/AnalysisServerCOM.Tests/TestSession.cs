@@ -15,6 +15,8 @@ namespace AnalysisServerCOM.Tests
 	// A server and a folder of its own for one test; paths are spelled as a Windows COM client spells them.
 	public sealed class TestSession : IDisposable
 	{
+		public const int E_FAIL = unchecked((int)0x80004005), E_INVALIDARG = unchecked((int)0x80070057);
+
 		public readonly string Folder = @"\tmp\AnalysisServerCOM.Tests\" + Guid.NewGuid().ToString("N");
 		public TLra_AnalysisServerCOMInterface Server = new TLra_AnalysisServerCOMInterface();
 
