@@ -119,7 +119,7 @@ namespace AnalysisServerCOM_IMP
                 AnalysisServerCOM_IMP.Units.AnalysisServerCOM_IMP.LogCallbackFunc("TLra_Statistics.GetMsrsCorrelatedValues entered");
 
                 #region Write content of  SLAConfiguration.xml file to results.
-                string fileName = ResultManager.DirsCollection.GetDirPath("SLARules" + SysUtils.IntToStr(ApplicationResult.ResIdInDB)) + SysUtils.ExtractFileName("SLAConfiguration.xml");
+                string fileName = ResultManager.DirsCollection.GetDirPath("SLARules" + SysUtils.IntToStr(ApplicationResult.ResIdInDB)) + "SLAConfiguration.xml";
                 System.IO.StreamReader fileStreamReader = new System.IO.StreamReader(fileName);
                 string slaConfigString = fileStreamReader.ReadToEnd();
                 fileStreamReader.Close();
