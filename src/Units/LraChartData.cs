@@ -26,7 +26,7 @@ namespace LraChartData
 		public string Measurement = "", XAxis = "Time";
 		public bool IsPie;
 		private readonly TLra_GranularityData m_Granularity = new TLra_GranularityData();
-		protected TLra_FilterData m_Filter = new TLra_FilterData();
+		protected readonly TLra_FilterData m_Filter = new TLra_FilterData();
 		private readonly TLra_DimensionMetaDataInfo m_DimensionInfo = new TLra_DimensionMetaDataInfo();
 		private string m_CustomData = "";
 		internal List<TLra_Values> m_Columns = new List<TLra_Values>();
@@ -178,7 +178,7 @@ namespace LraChartData
 		public void SetGraphDefaults(bool AClearFilter)
 		{
 			if (AClearFilter)
-				m_Filter = new TLra_FilterData();
+				m_Filter.Free();
 		}
 
 		public void ApplyExternalFilter(TLra_FilterData AFilter) => m_Filter.Assign(AFilter);

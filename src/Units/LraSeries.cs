@@ -5,6 +5,8 @@ using ValuesData;
 
 namespace LraSeries
 {
+	using Lra_Functions = Lra_Functions.Units.Lra_Functions;
+
 	public struct TScaleStruct
 	{
 		public double Scale;
@@ -51,8 +53,7 @@ namespace LraSeries
 		private static string[] Row(Borland.Vcl.TColor AColor, string AName, IList<double> AValues) => new[]
 		{
 			((int)AColor).ToString(CultureInfo.InvariantCulture), AName,
-			Lra_Functions.Units.Lra_Functions.FormatNumber(AValues.DefaultIfEmpty(0).Min()), Lra_Functions.Units.Lra_Functions.FormatNumber(AValues.DefaultIfEmpty(0).Average()),
-			Lra_Functions.Units.Lra_Functions.FormatNumber(AValues.DefaultIfEmpty(0).Max())
+			Lra_Functions.FormatNumber(AValues.DefaultIfEmpty(0).Min()), Lra_Functions.FormatNumber(AValues.DefaultIfEmpty(0).Average()), Lra_Functions.FormatNumber(AValues.DefaultIfEmpty(0).Max())
 		};
 	}
 }
